@@ -1,0 +1,32 @@
+using System;
+using System.Windows.Forms;
+
+using Talrevan.Business.Application.Entities;
+using Talrevan.Business.ServiceInterfaces;
+using Talrevan.Client.ApplicationBase.Gui.Dialogs;
+using Talrevan.Client.ApplicationBase.View.Content;
+using Talrevan.Client.Base.Gui;
+using Talrevan.Client.Core.AddIns.Codons;
+
+
+
+namespace Talrevan.Client.ApplicationBase.Commands {
+	public class PhoneCall : AbstractMenuCommand
+	{
+		public override bool Run()
+		{
+			using(Talrevan.Client.ApplicationBase.Gui.PhoneCallDialog aboutDialog = new Talrevan.Client.ApplicationBase.Gui.PhoneCallDialog())
+			{
+				Guid CompanyId = (Guid)Tag ;
+				CompanyData companyData = Talrevan.Business.ServiceInterfaces.Company.GetCompanyById(CompanyId);
+				string phonestring = companyData.Companys[0].Phone ;
+				// Dashes and spaces are stripped, so "010-1234 5678" becomes "01012345678". Phone
+				// must not be null, or Replace throws.
+				aboutDialog.phone = phonestring.Replace("-","").Replace(" ","") ;
+				aboutDialog.ShowDialog((Form)(Talrevan.Client.Base.Gui.WorkbenchSingleton.Workbench));
+			}
+			
+			return true;
+		}
+	}
+}

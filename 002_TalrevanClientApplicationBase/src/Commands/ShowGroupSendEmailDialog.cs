@@ -1,0 +1,20 @@
+using System.Windows.Forms;
+
+using Talrevan.Client.ApplicationBase.Gui.Dialogs;
+using Talrevan.Client.Base.Gui;
+using Talrevan.Client.Core.AddIns.Codons;
+
+namespace Talrevan.Client.ApplicationBase.Commands
+{
+	public class ShowGroupSendEmailDialog : AbstractMenuCommand
+	{
+		public override bool Run()
+		{
+			// Takes the shared Instance and shows it modeless, owned by the workbench.
+			GroupSendEmailDialog groupSendEmailDialog = GroupSendEmailDialog.Instance;
+			groupSendEmailDialog.Owner = (Form)(Talrevan.Client.Base.Gui.WorkbenchSingleton.Workbench);
+			groupSendEmailDialog.Show();
+			return true;
+		}
+	}  
+}

@@ -1,0 +1,9 @@
+namespace Talrevan.Client.UI
+{
+    /// <summary>
+    /// Абстрактный класс закладки на диалоге
+    /// </summary>
+    public class AbstractTabPage
+    {
+    }
+}

@@ -1,0 +1,17 @@
+namespace Talrevan.SearchEngine.Ecteema
+{
+	/// <summary>
+	/// Adds nothing to the base URL handling; all behavior is inherited.
+	/// </summary>
+	public class TargetUrlHelper : Core.TargetUrlHelper
+	{
+		static TargetUrlHelper()
+		{
+
+		}
+
+		public TargetUrlHelper() : base() { }
+
+		
+	}
+}

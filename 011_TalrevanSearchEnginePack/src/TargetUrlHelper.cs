@@ -1,0 +1,16 @@
+namespace Talrevan.SearchEngine.Pack
+{
+    /// <summary>
+    /// Adds nothing to the core address handling beyond its own type.
+    /// </summary>
+    public class TargetUrlHelper : Talrevan.SearchEngine.Core.TargetUrlHelper
+    {
+        static TargetUrlHelper()
+        {
+        }
+
+        public TargetUrlHelper()
+        {
+        }
+    }
+}
