@@ -338,8 +338,10 @@ namespace Talrevan.Client.Pattern {
          m_pageCounter = m_recordCounter / m_pageSize;
          m_pageCounter = (m_recordCounter % m_pageSize == 0) ? m_pageCounter : m_pageCounter + 1;
          // 删除数据时，可能导致当前页号大于总页数
-         if (m_currentPageIndex >= m_pageCounter)
+         if (m_currentPageIndex >= m_pageCounter) {
             m_currentPageIndex = m_pageCounter - 1;
+            m_dataSet = GetData(m_currentPageIndex);
+         }
          //把数据集置入数据视图
          CurrentView = new DataView(m_dataSet.Tables[0]);
          //重置当前页

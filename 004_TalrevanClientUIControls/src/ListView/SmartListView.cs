@@ -81,6 +81,9 @@ namespace Talrevan.Client.UI.Controls.ListView
 			this.EndUpdate();
 		}
 
+		private int filledWidth = -1;
+		private int filledClientWidth = -1;
+
 		protected override void WndProc(ref System.Windows.Forms.Message message)
 		{
 			int msg = message.Msg;
@@ -88,11 +91,16 @@ namespace Talrevan.Client.UI.Controls.ListView
 			// 15 is the window paint message; the last column is reset before every paint.
 			if (msg == 15) // Repaint
 			{
-				if (this.View == View.Details && this.Columns.Count > 0)
+				// Setting a width repaints the list, so the width is set only when the column or
+				// the client width changed since it last filled, or the paints never end.
+				if (this.View == View.Details && this.Columns.Count > 0
+					&& (this.Columns[this.Columns.Count-1].Width != filledWidth || this.ClientSize.Width != filledClientWidth))
 				{
 					// Width -2 makes the last column stretch to fill the remaining client width,
 					// so any width AutoSize gave it is replaced on the next paint.
 					this.Columns[this.Columns.Count-1].Width = -2;
+					filledWidth = this.Columns[this.Columns.Count-1].Width;
+					filledClientWidth = this.ClientSize.Width;
 				}
 			}
 

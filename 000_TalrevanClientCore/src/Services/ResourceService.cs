@@ -1,0 +1,9 @@
+namespace Talrevan.Client.Core.Services
+{
+	/// <summary>
+	/// The program's resources; forms reach it through AbstractForm.ResourceService.
+	/// </summary>
+	public class ResourceService
+	{
+	}
+}
