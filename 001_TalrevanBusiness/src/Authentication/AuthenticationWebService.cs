@@ -4,6 +4,10 @@ using System.Xml.Serialization;
 using System.Web.Services;
 using System.Web.Services.Protocols;
 
+using Talrevan.Business.Application.Entities;
+using Talrevan.Business.Application.Services;
+using Talrevan.Business.Configuration.Entities;
+
 namespace Talrevan.Business.Authentication
 {
 
@@ -12,7 +16,7 @@ namespace Talrevan.Business.Authentication
 	[System.Web.Services.WebServiceBindingAttribute(Name="AuthenticationWebServiceSoap", Namespace="http://Talrevan/Business/WebServices/AuthenticationWebService/")]
 	[System.Diagnostics.DebuggerStepThroughAttribute()]
 	[System.ComponentModel.DesignerCategoryAttribute("code")]
-	public class AuthenticationWebService: System.Web.Services.Protocols.SoapHttpClientProtocol {
+	public class AuthenticationWebService: System.Web.Services.Protocols.SoapHttpClientProtocol, IAuthenticationService {
         
 		/// <remarks/>
 		public AuthenticationHeader AuthenticationHeaderValue;

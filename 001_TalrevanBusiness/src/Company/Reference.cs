@@ -6,6 +6,7 @@ namespace Talrevan.Business.Company {
     using System;
     using System.Xml.Serialization;
     using System.Data;
+    using Talrevan.Business.Application.Entities;
     
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]

@@ -7,6 +7,8 @@ using Talrevan.Security;
 using Talrevan.Business.Configuration.Entities;
 namespace Talrevan.Business.Security
 {
+	using Application = System.Windows.Forms.Application;
+
 	/// <summary>
 	/// Summary description for UserSettings.
 	/// </summary>

@@ -1,0 +1,13 @@
+namespace Talrevan.Business.Configuration.Entities
+{
+	/// <summary>
+	/// How the business services authenticate their callers (setting AuthenticationModel).
+	/// </summary>
+	public enum AuthenticationModelOptions
+	{
+		None,
+		Custom,
+		Windows,
+		WSE
+	}
+}

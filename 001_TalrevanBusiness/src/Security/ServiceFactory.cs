@@ -1,0 +1,49 @@
+using System;
+
+using Talrevan.Business.Application.Services;
+using Talrevan.Business.Authentication;
+using Talrevan.Security;
+
+namespace Talrevan.Business.Security
+{
+	/// <summary>
+	/// Hands out the business services for the signed-in caller.
+	/// </summary>
+	public sealed class ServiceFactory
+	{
+		private static CallerCredentials callerCredentials = null;
+
+		private ServiceFactory()
+		{
+		}
+
+		/// <summary>
+		/// The credentials every service call carries in its AuthenticationHeader.
+		/// </summary>
+		public static CallerCredentials CallerCredentials
+		{
+			get { return callerCredentials; }
+			set { callerCredentials = value; }
+		}
+
+		/// <summary>
+		/// The service implementing the given interface.
+		/// </summary>
+		public static object Create(Type serviceType)
+		{
+			if (serviceType == typeof(IAuthenticationService))
+			{
+				AuthenticationWebService service = new AuthenticationWebService();
+				service.AuthenticationHeaderValue = new Talrevan.Business.Authentication.AuthenticationHeader();
+				if (callerCredentials != null)
+				{
+					service.AuthenticationHeaderValue.AuthenticationName = callerCredentials.Name;
+					service.AuthenticationHeaderValue.AuthenticationPassword = callerCredentials.Password;
+					service.AuthenticationHeaderValue.AuthenticationOrganizationCode = callerCredentials.OrganizationCode;
+				}
+				return service;
+			}
+			throw new ArgumentException("No service for " + serviceType);
+		}
+	}
+}
