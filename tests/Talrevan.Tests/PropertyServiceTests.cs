@@ -32,7 +32,7 @@ namespace Talrevan.Tests
 		[Fact]
 		public void ValuesSurviveASaveAndAReload()
 		{
-			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()));
+			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName);
 			PropertyService properties = new PropertyService();
 			Assert.Equal(0, (int)properties.GetProperty("Counter", 0));
 			Memento memento = new Memento();

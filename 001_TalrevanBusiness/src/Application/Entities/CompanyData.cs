@@ -19,9 +19,15 @@ namespace Talrevan.Business.Application.Entities
 			this.Tables.Add(this.tableCompanys);
 		}
 
-		protected CompanyData(SerializationInfo info, StreamingContext context) : base(info, context)
+		/// <summary>
+		/// Reads the rows into the typed table, which the base constructor would make untyped.
+		/// </summary>
+		protected CompanyData(SerializationInfo info, StreamingContext context) : base(info, context, false)
 		{
-			this.tableCompanys = (CompanysDataTable)this.Tables["Companys"];
+			this.DataSetName = "CompanyData";
+			this.tableCompanys = new CompanysDataTable();
+			this.Tables.Add(this.tableCompanys);
+			this.GetSerializationData(info, context);
 		}
 
 		public CompanysDataTable Companys
@@ -32,7 +38,6 @@ namespace Talrevan.Business.Application.Entities
 		/// <summary>
 		/// 企业表
 		/// </summary>
-		[Serializable]
 		public class CompanysDataTable : DataTable
 		{
 			private static readonly string[] StringColumns = new string[] {
@@ -46,10 +51,6 @@ namespace Talrevan.Business.Application.Entities
 					this.Columns.Add(name, typeof(string));
 				this.Columns.Add("CreateDate", typeof(DateTime));
 				this.PrimaryKey = new DataColumn[] { this.Columns["CompanyId"] };
-			}
-
-			protected CompanysDataTable(SerializationInfo info, StreamingContext context) : base(info, context)
-			{
 			}
 
 			public CompanysRow this[int index]

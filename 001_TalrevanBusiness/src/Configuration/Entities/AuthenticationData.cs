@@ -17,8 +17,15 @@ namespace Talrevan.Business.Configuration.Entities
 			this.Tables.Add(new RolesDataTable());
 		}
 
-		protected AuthenticationData(SerializationInfo info, StreamingContext context) : base(info, context)
+		/// <summary>
+		/// Reads the rows into the typed tables, which the base constructor would make untyped.
+		/// </summary>
+		protected AuthenticationData(SerializationInfo info, StreamingContext context) : base(info, context, false)
 		{
+			this.DataSetName = "AuthenticationData";
+			this.Tables.Add(new UsersDataTable());
+			this.Tables.Add(new RolesDataTable());
+			this.GetSerializationData(info, context);
 		}
 
 		public UsersDataTable Users
@@ -31,7 +38,6 @@ namespace Talrevan.Business.Configuration.Entities
 			get { return (RolesDataTable)this.Tables["Roles"]; }
 		}
 
-		[Serializable]
 		public class UsersDataTable : DataTable
 		{
 			public UsersDataTable() : base("Users")
@@ -39,10 +45,6 @@ namespace Talrevan.Business.Configuration.Entities
 				this.Columns.Add("UserId", typeof(Guid));
 				foreach (string name in new string[] { "UserName", "UserPassword", "FullName", "MemberId", "PhoneCallServiceId", "SMSServiceId", "FaxServiceId" })
 					this.Columns.Add(name, typeof(string));
-			}
-
-			protected UsersDataTable(SerializationInfo info, StreamingContext context) : base(info, context)
-			{
 			}
 
 			public UsersRow this[int index]
@@ -82,16 +84,11 @@ namespace Talrevan.Business.Configuration.Entities
 			public string FaxServiceId { get { return this["FaxServiceId"] as string; } }
 		}
 
-		[Serializable]
 		public class RolesDataTable : DataTable
 		{
 			public RolesDataTable() : base("Roles")
 			{
 				this.Columns.Add("RoleName", typeof(string));
-			}
-
-			protected RolesDataTable(SerializationInfo info, StreamingContext context) : base(info, context)
-			{
 			}
 
 			public int Count
