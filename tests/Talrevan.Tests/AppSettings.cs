@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Specialized;
 using System.Configuration;
 using System.Reflection;
+using System.Web.Configuration;
 
 // The tests share static state (settings, services, the signed-in caller): one at a time.
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -8,20 +10,20 @@ using System.Reflection;
 namespace Talrevan.Tests
 {
 	/// <summary>
-	/// Sets an application setting for the code under test in mono's loaded configuration; the
-	/// runner's own config holds none.
+	/// Sets an application setting for the code under test; the runner's own config holds none.
 	/// </summary>
 	public static class AppSettings
 	{
 		public static void Set(string key, string value)
 		{
-			ConfigurationManager.GetSection("appSettings");
-			object system = typeof(ConfigurationManager).GetProperty("ConfigurationSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null, null);
-			Configuration configuration = (Configuration)system.GetType().GetProperty("Configuration", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(system, null);
-			KeyValueConfigurationCollection settings = configuration.AppSettings.Settings;
+			// Under mono the web services client installs System.Web's configuration system when it
+			// is first used, and that one hands out one cached collection: install it first.
+			WebConfigurationManager.GetSection("appSettings");
+			NameValueCollection settings = ConfigurationSettings.AppSettings;
+			typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(settings, false, null);
 			settings.Remove(key);
 			if (value != null)
-				settings.Add(key, value);
+				settings[key] = value;
 		}
 	}
 }

@@ -67,7 +67,7 @@ namespace Talrevan.Business.ServiceInterfaces
 		}
 
 		/// <summary>
-		/// True when no company harvested from the url is held yet.
+		/// True when a company harvested from the url is held already.
 		/// </summary>
 		public static bool CheckUrl(string url)
 		{
