@@ -5,7 +5,7 @@ namespace Talrevan.SearchEngine.Core
     /// <summary>
     /// 解析目标页面URL之前产生事件的事件数据。
     /// </summary>
-    public class BeforeParseTargetUrlEventArgs : EventArgs
+    public partial class BeforeParseTargetUrlEventArgs : EventArgs
     {
 		/// <summary>
 		/// 将被解析的目标页面URL

@@ -5,7 +5,7 @@ namespace Talrevan.SearchEngine.Core
     /// <summary>
     /// 抓取表作修改可能结果的事件数据类
     /// </summary>
-    public class DataChangeEventArgs : EventArgs
+    public partial class DataChangeEventArgs : EventArgs
     {
         private DataRow row;
 

@@ -6,7 +6,7 @@ namespace Talrevan.SearchEngine.Core
 	/// <summary>
 	/// 抓取数据事件信息
 	/// </summary>
-	public class DataChangeEventArgs : System.EventArgs
+	public partial class DataChangeEventArgs : System.EventArgs
 	{
 		/// <summary>
 		/// mod is the number of collector threads and rem the number of the thread that produced
@@ -54,29 +54,9 @@ namespace Talrevan.SearchEngine.Core
 	}
 	
 	/// <summary>
-	/// 目标URL解析事件信息
-	/// </summary>
-	public class BeforeParseTargetUrlEventArgs : EventArgs
-	{
-		public BeforeParseTargetUrlEventArgs(string url)
-		{
-			this.url = url;
-		}
-
-		private string url;
-
-		public string URL
-		{
-			// Settable so handlers can swap the target URL before it is parsed.
-			get{return this.url;}
-			set{this.url = value;}
-		}
-	}
-	
-	/// <summary>
 	/// 分页信息
 	/// </summary>
-	public class PageIndexChangedEventArgs : EventArgs
+	public partial class PageIndexChangedEventArgs : EventArgs
 	{
 		public PageIndexChangedEventArgs()
 		{
@@ -117,7 +97,7 @@ namespace Talrevan.SearchEngine.Core
 	/// <summary>
 	/// FinishedEventHandler：抓取任务结束事件信息
 	/// </summary>
-	public class FinishedEventArgs : EventArgs
+	public partial class FinishedEventArgs : EventArgs
 	{
 		public FinishedEventArgs()
 		{

@@ -11,7 +11,7 @@ namespace Talrevan.SearchEngine.Core
 	/// <summary>
 	/// QueryEventArgs 发送数据的事件参数信息
 	/// </summary>
-	public class QueryEventArgs : System.EventArgs
+	public partial class QueryEventArgs : System.EventArgs
 	{
 		/// <summary>
 		/// The collection is kept as the given reference, not copied, so handlers that change it

@@ -4,7 +4,7 @@ namespace Talrevan.SearchEngine.Core
     /// <summary>
     /// 抓取完成产生事件的事件数据类
     /// </summary>
-    public class FinishedEventArgs : EventArgs
+    public partial class FinishedEventArgs : EventArgs
     {
         private int pageCounter = 0;
 

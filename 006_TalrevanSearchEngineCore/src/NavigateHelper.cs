@@ -4,7 +4,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Web;
 using Talrevan.SearchEngine.Core.Components;
-using Client.Core;
 
 namespace Talrevan.SearchEngine.Core
 {
@@ -350,7 +349,7 @@ namespace Talrevan.SearchEngine.Core
 			int nextPageIndex = CurrentPageIndex * this.SearchEngine.TargetWeb.CurrentQueryResult.Navigate.PageIndexMultiple;
 			foreach (Parameter parameter in this.SearchEngine.TargetWeb.CurrentQueryResult.Navigate.Parameters)
 			{
-				NameValueCollection nvc = (parameter.ParameterType==ParameterType.Url? queryString : form);
+				NameValueCollection nvc = (parameter.ParameterType==ParameterType.Query? queryString : form);
 				Encoding encode = Encoding.GetEncoding(parameter.Encoding);
 
 				// A blank configured value is taken from the query condition, by its own name or

@@ -3,7 +3,6 @@ using System.Collections.Specialized;
 using System.Text;
 using System.Web;
 using Talrevan.SearchEngine.Core.Components;
-using Client.Core;
 
 namespace Talrevan.SearchEngine.Core
 {

@@ -4,7 +4,7 @@ namespace Talrevan.SearchEngine.Core
 	/// <summary>
 	/// 查询引发事件的事件数据类
 	/// </summary>
-	public class QueryEventArgs : EventArgs
+	public partial class QueryEventArgs : EventArgs
 	{
 		private string queryString = string.Empty;
 

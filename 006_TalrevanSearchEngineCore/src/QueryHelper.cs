@@ -71,6 +71,7 @@ namespace Talrevan.SearchEngine.Core
 			{
 				return false;
 			}
+			this.queryString = queryString;
 			OnQuerying(new QueryEventArgs(queryString));
 			string targetEncoding = this.SearchEngine.TargetWeb.CurrentQueryCondition.Encoding;
 			string targetAction = PrepareQueryAction(queryString);			

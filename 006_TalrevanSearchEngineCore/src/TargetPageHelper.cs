@@ -9,7 +9,6 @@ namespace Talrevan.SearchEngine.Core
 
 	using Talrevan.Client.Core.Services;
 	using Talrevan.Client.Core.Properties;
-	using Talrevan.Client.Core.Exceptions;
 
 	using Talrevan.SearchEngine.Core.Components;
 	using Talrevan.Business;

@@ -5,7 +5,6 @@ namespace Talrevan.SearchEngine.Core
 	using System.Text.RegularExpressions;
 	using System.Web;
 
-	using Talrevan.Client.Core.Exceptions;
 	using Talrevan.SearchEngine.Core.Components;
 
 	/// <summary>

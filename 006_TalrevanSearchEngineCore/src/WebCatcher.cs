@@ -232,6 +232,8 @@ namespace Talrevan.SearchEngine.Core
 				reader = new StreamReader(receiveStream, encoding);
 
 				htmlStr = reader.ReadToEnd();
+				// Closing the response frees its connection; under mono an unclosed one holds it.
+				reader.Close();
 
 				// Groups: 3 is the delay digits, 4 the run of commas after them, 6 the target URL.
 				string strRegex0 = @"<META(.*?)refresh(.*?)content=[""|'](\d+)(,*?)(;url=(.*?))*?[""|']";
@@ -298,6 +300,8 @@ namespace Talrevan.SearchEngine.Core
 				reader = new StreamReader(receiveStream, encoding);
 
 				htmlStr = reader.ReadToEnd();
+				// Closing the response frees its connection; under mono an unclosed one holds it.
+				reader.Close();
 				// With AllowAutoRedirect on, a 301 or 302 status is normally followed before this
 				// point, so the check mostly matters for URLs that contain redir.htm.
 				if(responseCode == "MovedPermanently" || responseCode == "Found"

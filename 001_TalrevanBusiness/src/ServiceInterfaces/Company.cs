@@ -74,6 +74,14 @@ namespace Talrevan.Business.ServiceInterfaces
 			return CreateService().CheckUrl(url);
 		}
 
+		/// <summary>
+		/// Adds the harvested companies the server does not hold yet; returns how many it added.
+		/// </summary>
+		public static int Merge(CompanyData data)
+		{
+			return CreateService().Merge(data);
+		}
+
 		internal static DataSet GetLookUp(string tableName)
 		{
 			return CreateService().GetLookUp(tableName);
