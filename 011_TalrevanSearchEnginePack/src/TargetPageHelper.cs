@@ -1,8 +1,6 @@
 using System;
 using System.Text;
 
-using Talrevan.Business.Siteinfo;
-using Talrevan.Business.Supplier;
 using Talrevan.SearchEngine.Core;
 using Talrevan.SearchEngine.Core.Components;
 

@@ -40,7 +40,7 @@ namespace Talrevan.Stubs.BusinessServer
 					if (row.IsNull("CreateDate") || (DateTime)row["CreateDate"] >= end)
 						continue;
 				}
-				if (category.Length > 0 && row.IndustryType != category && row["IndustryType1"] as string != category)
+				if (category.Length > 0 && row.IndustryType != category && row.IndustryType1 != category)
 					continue;
 				if ((province.Length > 0 && row.Province != province) || (city.Length > 0 && row.City != city) || (fromWeb.Length > 0 && row.FromWeb != fromWeb))
 					continue;

@@ -10,7 +10,6 @@ using Talrevan.Business.ServiceInterfaces;
 using Talrevan.Client.Core.Services;
 using Talrevan.SearchEngine.Core;
 using Talrevan.SearchEngine.Core.Components;
-using Talrevan.Stubs.WebSites;
 
 namespace Talrevan.Tests
 {
@@ -34,7 +33,7 @@ namespace Talrevan.Tests
 	[Collection("BusinessServer")]
 	public class SearchEngineTests : IDisposable
 	{
-		private WebSites sites;
+		private SiteProxy proxy = new SiteProxy();
 		private ArrayList harvested = ArrayList.Synchronized(new ArrayList());
 		private AutoResetEvent finished = new AutoResetEvent(false);
 		private int pageCounter;
@@ -42,27 +41,11 @@ namespace Talrevan.Tests
 		public SearchEngineTests(BusinessServerFixture server)
 		{
 			server.Use();
-			sites = new WebSites(SiteFolder, 0);
-			UserSettings.Instance.IsProxy = true;
-			UserSettings.Instance.ProxyServer = "127.0.0.1";
-			UserSettings.Instance.ProxyServerPort = sites.Port.ToString();
-		}
-
-		public static string SiteFolder
-		{
-			get
-			{
-				string root = Path.GetDirectoryName(typeof(SearchEngineTests).Assembly.Location);
-				while (!File.Exists(Path.Combine(root, "Talrevan.sln")))
-					root = Path.GetDirectoryName(root);
-				return Path.Combine(root, "tests/data/search");
-			}
 		}
 
 		public void Dispose()
 		{
-			sites.Stop();
-			UserSettings.Instance.IsProxy = false;
+			proxy.Dispose();
 		}
 
 		private AbstractSearchEngine LoadEngine()
@@ -79,15 +62,6 @@ namespace Talrevan.Tests
 			return engine;
 		}
 
-		private int Requests(string url)
-		{
-			int count = 0;
-			foreach (string request in sites.Requests.ToArray())
-				if (request.StartsWith(url))
-					count++;
-			return count;
-		}
-
 		[Fact]
 		public void ASearchHarvestsEveryCompanyOfTheSiteOnce()
 		{
@@ -95,12 +69,12 @@ namespace Talrevan.Tests
 			engine.Start();
 			Assert.True(finished.WaitOne(60000), "the search did not finish");
 
-			Assert.Equal(1, Requests("POST http://www.jobs.example/signin.asp token=abc&user=demo&password=secret"));
+			Assert.Equal(1, proxy.Requests("POST http://www.jobs.example/signin.asp token=abc&user=demo&password=secret"));
 			// Met on both result pages of 广东, fetched once.
-			Assert.Equal(1, Requests("GET http://www.jobs.example/company/1.htm"));
-			Assert.Equal(1, Requests("GET http://www.jobs.example/contact/1.htm"));
-			Assert.Equal(1, Requests("POST http://www.jobs.example/detail.asp cid=7"));
-			Assert.Equal(1, Requests("GET http://www.jobs.example/search.asp?area=js&page=2"));
+			Assert.Equal(1, proxy.Requests("GET http://www.jobs.example/company/1.htm"));
+			Assert.Equal(1, proxy.Requests("GET http://www.jobs.example/contact/1.htm"));
+			Assert.Equal(1, proxy.Requests("POST http://www.jobs.example/detail.asp cid=7"));
+			Assert.Equal(1, proxy.Requests("GET http://www.jobs.example/search.asp?area=js&page=2"));
 			Assert.Equal(6, pageCounter);
 			Assert.Equal(6, harvested.Count);
 
@@ -156,7 +130,7 @@ namespace Talrevan.Tests
 				if (!names.Contains(company.Split('|')[0]))
 					names.Add(company.Split('|')[0]);
 			Assert.Equal(6, names.Count);
-			Assert.Equal(1, Requests("POST http://www.jobs.example/signin.asp"));
+			Assert.Equal(1, proxy.Requests("POST http://www.jobs.example/signin.asp"));
 		}
 
 		[Fact]

@@ -107,6 +107,7 @@ namespace Talrevan.Business.Application.Entities
 			public string Web { get { return Text("Web"); } set { this["Web"] = value; } }
 			public string Description { get { return Text("Description"); } set { this["Description"] = value; } }
 			public string IndustryType { get { return Text("IndustryType"); } set { this["IndustryType"] = value; } }
+			public string IndustryType1 { get { return Text("IndustryType1"); } set { this["IndustryType1"] = value; } }
 			public string Url { get { return Text("Url"); } set { this["Url"] = value; } }
 			public string Method { get { return Text("Method"); } set { this["Method"] = value; } }
 			public string PostData { get { return Text("PostData"); } set { this["PostData"] = value; } }

@@ -1,0 +1,1 @@
+document.write("<div>地址：深圳市南山区高新南一道</div><div>联系人：吴经理</div><div>电话：0755-26661234</div><div>E-mail：hr@yingcai.com</div>");

@@ -1,0 +1,1 @@
+document.write("<div>地址：深圳市福田区华强北路</div><div>联系人：郑小姐</div><div>电话：0755-83661234</div>");
