@@ -34,7 +34,8 @@ namespace Talrevan.Client.UI.Controls
 			for (int i = 0; i < buttons.Length; i++)
 			{
 				buttons[i].Text = texts[i];
-				buttons[i].Size = new Size(32, 22);
+				buttons[i].Size = new Size(32, 24);
+				buttons[i].Margin = new Padding(0);
 				buttons[i].FlatStyle = FlatStyle.Flat;
 			}
 			btnFirst.Click += new EventHandler(btnFirst_Click);
@@ -42,7 +43,7 @@ namespace Talrevan.Client.UI.Controls
 			btnNext.Click += new EventHandler(btnNext_Click);
 			btnLast.Click += new EventHandler(btnLast_Click);
 			lblPage.TextAlign = ContentAlignment.MiddleCenter;
-			lblPage.Size = new Size(80, 22);
+			lblPage.Size = new Size(80, 24);
 			FlowLayoutPanel panel = new FlowLayoutPanel();
 			panel.Dock = DockStyle.Fill;
 			panel.WrapContents = false;

@@ -85,6 +85,7 @@ namespace Talrevan.SearchEngine.Core
 			{
 				Button button = new Button();
 				button.Text = texts[i];
+				button.Height = 26;
 				button.Name = texts[i];
 				button.Click += handlers[i];
 				panel.Controls.Add(button);

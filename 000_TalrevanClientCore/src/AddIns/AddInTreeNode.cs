@@ -33,11 +33,19 @@ namespace Talrevan.Client.Core.AddIns
 		/// </summary>
 		public ArrayList BuildChildItems(object owner)
 		{
+			return BuildChildItems(owner, null);
+		}
+
+		/// <summary>
+		/// The same, with a tag for the items, e.g. the id of the company a context menu acts on.
+		/// </summary>
+		public ArrayList BuildChildItems(object owner, object tag)
+		{
 			ArrayList items = new ArrayList();
 			foreach (AbstractCodon codon in codons) {
 				AddInTreeNode childNode = tree.GetChildNode(path + "/" + codon.ID);
-				ArrayList subItems = childNode == null ? null : childNode.BuildChildItems(owner);
-				items.Add(codon.BuildItem(owner, subItems, ConditionFailedAction.Nothing));
+				ArrayList subItems = childNode == null ? null : childNode.BuildChildItems(owner, tag);
+				items.Add(codon.BuildItem(owner, tag, subItems, ConditionFailedAction.Nothing));
 			}
 			return items;
 		}

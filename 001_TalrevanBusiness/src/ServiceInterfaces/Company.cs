@@ -82,6 +82,14 @@ namespace Talrevan.Business.ServiceInterfaces
 			return CreateService().Merge(data);
 		}
 
+		/// <summary>
+		/// The display settings of the named table's columns.
+		/// </summary>
+		public static CustomizeData GetCustomize(string tableName)
+		{
+			return CreateService().GetCustomize(tableName);
+		}
+
 		internal static DataSet GetLookUp(string tableName)
 		{
 			return CreateService().GetLookUp(tableName);

@@ -2,10 +2,8 @@ using System.Windows.Forms;
 
 using Talrevan.Client.ApplicationBase.Gui.Dialogs;
 using Talrevan.Client.Base.Gui;
-using Talrevan.Client.Base.Services;
 using Talrevan.Client.Core.AddIns.Codons;
 using Talrevan.Client.Core.Services;
-using Talrevan.Client.UI.UtilityLibrary.Resources;
 namespace Talrevan.Client.ApplicationBase.Commands {
 	/// <summary>
 	/// These commands only show a full-version notice and return true. No data is touched.

@@ -4,18 +4,13 @@ using System.Windows.Forms;
 
 using Talrevan.Client.Base;
 using Talrevan.Client.Base.Gui;
-using Talrevan.Client.Base.Enums;
 using Talrevan.Client.Pattern;
 using Talrevan.Client.UI;
-using Talrevan.Client.UI.Dialogs;
-using Talrevan.Client.UI.Util;
 using Talrevan.Client.UI.Controls;
 using Talrevan.Client.UI.Controls.Tab;
 using Talrevan.Client.UI.Controls.Miscellaneous;
-using Talrevan.Client.UI.ContentDialogTypes;
 using Talrevan.Client.UI.MagicLibrary.Controls;
 using Talrevan.Business.ServiceInterfaces;
-using Talrevan.Client.ApplicationBase.Resources;
 
 namespace Talrevan.Client.ApplicationBase.Gui.Components
 {

@@ -1,9 +1,7 @@
 using System.Windows.Forms;
 
 using Talrevan.Client.Base.Gui;
-using Talrevan.Client.Base.Gui.Commands;
 using Talrevan.Client.UI;
-using Talrevan.Client.UI.ContentDialogTypes;
 using Talrevan.Client.Pattern;
 using Talrevan.Client.ApplicationBase.Gui.Components;
 using Talrevan.Client.ApplicationBase.Gui.Dialogs;

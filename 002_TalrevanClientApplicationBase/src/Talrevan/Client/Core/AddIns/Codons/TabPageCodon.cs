@@ -6,7 +6,6 @@ using Talrevan.Client.Core;
 using Talrevan.Client.Core.AddIns;
 using Talrevan.Client.Core.AddIns.Codons;
 using Talrevan.Client.Core.AddIns.Conditions;
-using Talrevan.Client.Core.Collections;
 using Talrevan.Client.Core.Services;
 using Talrevan.Client.UI.MagicLibrary.Controls;
 
