@@ -1,0 +1,125 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+using Talrevan.Business.Security;
+using Talrevan.Client.ApplicationBase.Business;
+using Talrevan.Client.ApplicationBase.Gui.Dialogs;
+using Talrevan.Client.ApplicationBase.View.Content;
+using Talrevan.Client.Core.Services;
+using Talrevan.Client.GuiBase.Gui;
+using Talrevan.Client.Pattern;
+using Talrevan.Security;
+
+namespace Talrevan.Tests
+{
+	[Collection("BusinessServer")]
+	public class ClientTests
+	{
+		private BusinessServerFixture server;
+
+		public ClientTests(BusinessServerFixture server)
+		{
+			this.server = server;
+			server.Use();
+			ClientSetup.Load();
+		}
+
+		class TestLoginForm : LoginForm
+		{
+			public DialogResult SignIn(string name, string password, bool online)
+			{
+				txtUserName.Text = name;
+				txtPassword.Text = password;
+				rdoOnline.Checked = online;
+				rdoOffline.Checked = !online;
+				chkProxy.Checked = true;
+				txtProxyServer.Text = "127.0.0.1";
+				txtProxyServerPort.Text = "8118";
+				this.DialogResult = DialogResult.None;
+				btnOK_Click(this, EventArgs.Empty);
+				return this.DialogResult;
+			}
+		}
+
+		[Fact]
+		public void SignInRefusesAnEmptyNameAndAWrongPasswordThenKeepsTheUser()
+		{
+			AppSettings.Set("settingsFileName", Guid.NewGuid() + ".settings");
+			UserSettings.Initialize();
+			using (TestLoginForm login = new TestLoginForm())
+			using (MessageBoxes messages = new MessageBoxes(DialogResult.OK))
+			{
+				Assert.Equal(DialogResult.None, login.SignIn("", "demo", true));
+				Assert.Equal(DialogResult.None, login.SignIn("demo", "wrong", true));
+				Assert.Null(ServiceFactory.CallerCredentials);
+				Assert.Equal(2, messages.Texts.Count);
+				Assert.Contains("InvalidPasswordException", (string)messages.Texts[1]);
+
+				Assert.Equal(DialogResult.OK, login.SignIn("demo", "demo", true));
+			}
+			Assert.Equal("demo", Thread.CurrentPrincipal.Identity.Name);
+			UserSettings saved = UserSettings.Deserialize();
+			Assert.Equal("演示用户", saved.AuthenticationUser.Users[0].FullName);
+			Assert.True(saved.IsOnline);
+			Assert.Equal("8118", saved.ProxyServerPort);
+			UserSettings.Delete();
+		}
+
+		[Fact]
+		public void TheWorkbenchLayoutSurvivesARestart()
+		{
+			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName);
+			using (DefaultWorkbench workbench = new DefaultWorkbench())
+			{
+				workbench.Bounds = new Rectangle(20, 30, 700, 500);
+				PropertyService properties = new PropertyService();
+				properties.SetProperty("Workbench.WorkbenchMemento", workbench.CreateMemento());
+				properties.Save();
+			}
+			using (DefaultWorkbench workbench = new DefaultWorkbench())
+			{
+				workbench.SetMemento((WorkbenchMemento)new PropertyService().GetProperty("Workbench.WorkbenchMemento", new WorkbenchMemento()));
+				Assert.Equal(new Rectangle(20, 30, 700, 500), workbench.Bounds);
+			}
+		}
+
+		class TestCompanyView : CompanyWorkbenchWindowContent
+		{
+			public ListView List { get { return m_listView; } }
+
+			public void Filter(string fromWeb, string province)
+			{
+				txtFromWeb.Text = fromWeb;
+				cboProvince.Text = province;
+				Query();
+			}
+		}
+
+		[Fact]
+		public void TheCompanyListPagesAndFilters()
+		{
+			ClientSetup.MergeCompanys(server, "列表测试", 60);
+			using (TestCompanyView view = new TestCompanyView())
+			{
+				view.Filter("列表测试", "");
+				PageableSubject subject = (PageableSubject)view.Subject;
+				Assert.Equal(2, subject.PageCounter);
+				Assert.Equal(50, view.List.Items.Count);
+				subject.GetNextPage();
+				Assert.Equal(10, view.List.Items.Count);
+				// Newest first: the 51st is the company merged 51st.
+				Assert.Equal("51", view.List.Items[0].Text);
+				Assert.Equal("列表测试公司51", view.List.Items[0].SubItems[1].Text);
+
+				view.Filter("列表测试", "广东");
+				Assert.Equal(1, subject.PageCounter);
+				Assert.Equal(30, view.List.Items.Count);
+				Assert.Equal("列表测试公司2", view.List.Items[0].SubItems[1].Text);
+			}
+		}
+	}
+}
