@@ -7,6 +7,9 @@ using System.Threading;
 using System.Web;
 using System.Web.Hosting;
 
+using Talrevan.Business.Application.Services;
+using Talrevan.Business.Security;
+
 namespace Talrevan.Stubs.BusinessServer
 {
 	/// <summary>
@@ -19,9 +22,13 @@ namespace Talrevan.Stubs.BusinessServer
 			return null;
 		}
 
+		/// <summary>
+		/// Opens the data; the server signs principals in against its own users.
+		/// </summary>
 		public void Initialize(string dataFolder)
 		{
 			Store.Open(dataFolder);
+			ServiceFactory.Register(typeof(IAuthenticationService), new AuthenticationWebService());
 		}
 
 		public byte[] Process(string verb, string path, string query, Hashtable headers, byte[] body, out int status, out Hashtable responseHeaders)

@@ -2,18 +2,21 @@
 // Talrevan.Business.Authentication.AuthenticationWebService (document/literal, bare parameters).
 using System;
 using System.Data;
+using System.Threading;
 using System.Web.Services;
 using System.Web.Services.Protocols;
 
 using Talrevan.Business.Application.Entities;
+using Talrevan.Business.Application.Services;
 using Talrevan.Business.Configuration.Entities;
 using Talrevan.Business.Configuration.Exceptions;
 using Talrevan.Business.Security;
+using Talrevan.Security;
 
 namespace Talrevan.Stubs.BusinessServer
 {
 	[WebService(Namespace = AuthenticationWebService.Namespace)]
-	public class AuthenticationWebService : WebService
+	public class AuthenticationWebService : WebService, IAuthenticationService
 	{
 		public const string Namespace = "http://Talrevan/Business/WebServices/AuthenticationWebService/";
 
@@ -37,6 +40,7 @@ namespace Talrevan.Stubs.BusinessServer
 		}
 
 		[WebMethod]
+		[WebServiceSecurityExtension]
 		[SoapDocumentMethod(ParameterStyle = SoapParameterStyle.Bare)]
 		[SoapHeader("AuthenticationHeaderValue")]
 		public AuthenticationData AuthenticateUser(string userName, string password, string organizationCode)
@@ -49,6 +53,7 @@ namespace Talrevan.Stubs.BusinessServer
 		}
 
 		[WebMethod]
+		[WebServiceSecurityExtension]
 		[SoapDocumentMethod(ParameterStyle = SoapParameterStyle.Bare)]
 		[SoapHeader("AuthenticationHeaderValue")]
 		public AuthenticationData GetAuthenticationDataByName(string userName, string organizationCode)
@@ -71,17 +76,27 @@ namespace Talrevan.Stubs.BusinessServer
 		}
 
 		/// <summary>
-		/// Changes the password of the user the header names, once the header's password is right.
+		/// Changes the password of the user a signed request names, or else of the user the header
+		/// names once the header's password is right.
 		/// </summary>
 		[WebMethod]
+		[WebServiceSecurityExtension]
 		[SoapDocumentMethod(ParameterStyle = SoapParameterStyle.Bare)]
 		[SoapHeader("AuthenticationHeaderValue")]
 		public bool ChangePassword(string password)
 		{
 			lock (Store.Sync)
 			{
-				DataRow user = FindUser(AuthenticationHeaderValue.AuthenticationName);
-				CheckPassword(user, AuthenticationHeaderValue.AuthenticationPassword);
+				DataRow user;
+				if (Thread.CurrentPrincipal.Identity is UserIdentity)
+				{
+					user = FindUser(Thread.CurrentPrincipal.Identity.Name);
+				}
+				else
+				{
+					user = FindUser(AuthenticationHeaderValue.AuthenticationName);
+					CheckPassword(user, AuthenticationHeaderValue.AuthenticationPassword);
+				}
 				user["UserPassword"] = password;
 				Store.SaveUsers();
 				return true;
@@ -89,6 +104,7 @@ namespace Talrevan.Stubs.BusinessServer
 		}
 
 		[WebMethod]
+		[WebServiceSecurityExtension]
 		[SoapDocumentMethod(ParameterStyle = SoapParameterStyle.Bare)]
 		[SoapHeader("AuthenticationHeaderValue")]
 		public CompanyData GetCompanyByUrl(string url)

@@ -1,10 +1,12 @@
 // Part of the business server stand-in: the communication web service. Fax, phone and SMS are
 // devices: what is asked is appended to outbox.txt in the data folder.
 using System;
+using System.Threading;
 using System.Web.Services;
 using System.Web.Services.Protocols;
 
 using Talrevan.Business.Security;
+using Talrevan.Security;
 
 namespace Talrevan.Stubs.BusinessServer
 {
@@ -13,12 +15,21 @@ namespace Talrevan.Stubs.BusinessServer
 	{
 		public AuthenticationHeader AuthenticationHeaderValue;
 
+		/// <summary>
+		/// The user a signed request names, or else the user of the header.
+		/// </summary>
 		private string Sender
 		{
-			get { return AuthenticationHeaderValue == null ? "" : AuthenticationHeaderValue.AuthenticationName; }
+			get
+			{
+				if (Thread.CurrentPrincipal.Identity is UserIdentity)
+					return Thread.CurrentPrincipal.Identity.Name;
+				return AuthenticationHeaderValue == null ? "" : AuthenticationHeaderValue.AuthenticationName;
+			}
 		}
 
 		[WebMethod]
+		[WebServiceSecurityExtension]
 		[SoapHeader("AuthenticationHeaderValue")]
 		public void SendFax(string receiverFax, string file)
 		{
@@ -27,6 +38,7 @@ namespace Talrevan.Stubs.BusinessServer
 		}
 
 		[WebMethod]
+		[WebServiceSecurityExtension]
 		[SoapHeader("AuthenticationHeaderValue")]
 		public void PhoneCall(string myPhone, string destinationPhoneNumber)
 		{
@@ -35,6 +47,7 @@ namespace Talrevan.Stubs.BusinessServer
 		}
 
 		[WebMethod]
+		[WebServiceSecurityExtension]
 		[SoapHeader("AuthenticationHeaderValue")]
 		public void SendSMS(string mobilePhone, string message)
 		{

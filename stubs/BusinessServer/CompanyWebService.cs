@@ -50,6 +50,7 @@ namespace Talrevan.Stubs.BusinessServer
 		}
 
 		[WebMethod]
+		[WebServiceSecurityExtension]
 		[SoapHeader("AuthenticationHeaderValue")]
 		public CompanyData GetCompanys(string Keyword, string StartDate, string EndDate, string Category, string Province, string City, string FromWeb, int pageSize, int currentPageIndex, ref int recordCounter)
 		{
@@ -65,6 +66,7 @@ namespace Talrevan.Stubs.BusinessServer
 		}
 
 		[WebMethod]
+		[WebServiceSecurityExtension]
 		[SoapHeader("AuthenticationHeaderValue")]
 		public CompanyData GetAllCompany(string Keyword, string StartDate, string EndDate, string Category, string Province, string City, string FromWeb)
 		{
@@ -75,6 +77,7 @@ namespace Talrevan.Stubs.BusinessServer
 		}
 
 		[WebMethod]
+		[WebServiceSecurityExtension]
 		[SoapHeader("AuthenticationHeaderValue")]
 		public CompanyData GetCompanyById(Guid companyId)
 		{
@@ -89,6 +92,7 @@ namespace Talrevan.Stubs.BusinessServer
 		/// Writes each company of data over the held one with its id.
 		/// </summary>
 		[WebMethod]
+		[WebServiceSecurityExtension]
 		[SoapHeader("AuthenticationHeaderValue")]
 		public void Update(CompanyData data)
 		{
@@ -107,6 +111,7 @@ namespace Talrevan.Stubs.BusinessServer
 		}
 
 		[WebMethod]
+		[WebServiceSecurityExtension]
 		[SoapHeader("AuthenticationHeaderValue")]
 		public void DeleteCompanyById(Guid companyId)
 		{
@@ -123,6 +128,7 @@ namespace Talrevan.Stubs.BusinessServer
 		/// Adds each company whose Url is not held yet; returns how many it added.
 		/// </summary>
 		[WebMethod]
+		[WebServiceSecurityExtension]
 		[SoapHeader("AuthenticationHeaderValue")]
 		public int Merge(CompanyData data)
 		{
@@ -148,6 +154,7 @@ namespace Talrevan.Stubs.BusinessServer
 		/// True when a company harvested from the url is held.
 		/// </summary>
 		[WebMethod]
+		[WebServiceSecurityExtension]
 		[SoapHeader("AuthenticationHeaderValue")]
 		public bool CheckUrl(string url)
 		{
@@ -161,6 +168,7 @@ namespace Talrevan.Stubs.BusinessServer
 		/// The look-up table of that name (Provinces, Citys).
 		/// </summary>
 		[WebMethod]
+		[WebServiceSecurityExtension]
 		[SoapHeader("AuthenticationHeaderValue")]
 		public DataSet GetLookUp(string tableName)
 		{
@@ -176,6 +184,7 @@ namespace Talrevan.Stubs.BusinessServer
 		/// The display settings of the named table's columns, in order.
 		/// </summary>
 		[WebMethod]
+		[WebServiceSecurityExtension]
 		[SoapHeader("AuthenticationHeaderValue")]
 		public CustomizeData GetCustomize(string tableName)
 		{

@@ -1,7 +1,13 @@
 // Stand-in for the Web Services Enhancements (WSE) members that Talrevan's
-// WebServiceSecurityExtension calls: the security elements of a SOAP request.
+// WebServiceSecurityExtension calls: the security elements of the WS-Security header
+// (http://schemas.xmlsoap.org/ws/2002/07/secext) of the SOAP request being served. A Signature is
+// read with the UsernameToken its key info refers to and whether it signs that token; the
+// signature value is not verified.
 using System;
 using System.Collections;
+using System.IO;
+using System.Web;
+using System.Xml;
 
 using Microsoft.Web.Services.Security;
 
@@ -18,24 +24,59 @@ namespace Microsoft.Web.Services
 		{
 			get { return security; }
 		}
+
+		/// <summary>
+		/// The signatures of the envelope's WS-Security header, each with the username token it
+		/// refers to.
+		/// </summary>
+		internal static SoapContext Read(Stream envelope)
+		{
+			SoapContext context = new SoapContext();
+			XmlDocument doc = new XmlDocument();
+			doc.Load(envelope);
+			XmlNamespaceManager ns = new XmlNamespaceManager(doc.NameTable);
+			ns.AddNamespace("wsse", "http://schemas.xmlsoap.org/ws/2002/07/secext");
+			ns.AddNamespace("wsu", "http://schemas.xmlsoap.org/ws/2002/07/utility");
+			ns.AddNamespace("ds", "http://www.w3.org/2000/09/xmldsig#");
+			Hashtable tokens = new Hashtable();
+			foreach (XmlElement token in doc.SelectNodes("//wsse:Security/wsse:UsernameToken", ns))
+				tokens["#" + token.GetAttribute("Id", "http://schemas.xmlsoap.org/ws/2002/07/utility")] = new UsernameToken(token.SelectSingleNode("wsse:Username", ns).InnerText);
+			foreach (XmlElement signature in doc.SelectNodes("//wsse:Security/ds:Signature", ns))
+			{
+				XmlElement reference = (XmlElement)signature.SelectSingleNode("ds:KeyInfo/wsse:SecurityTokenReference/wsse:Reference", ns);
+				string tokenUri = reference == null ? string.Empty : reference.GetAttribute("URI");
+				SignatureOptions options = signature.SelectSingleNode("ds:SignedInfo/ds:Reference[@URI='" + tokenUri + "']", ns) == null ? SignatureOptions.IncludeNone : SignatureOptions.IncludeToken;
+				context.Security.Elements.Add(new Signature(tokens[tokenUri], options));
+			}
+			return context;
+		}
 	}
 
 	/// <summary>
-	/// The context of the SOAP request being served on this thread, if any.
+	/// The context of the SOAP request being served, read once a request.
 	/// </summary>
 	public sealed class HttpSoapContext
 	{
-		[ThreadStatic]
-		private static SoapContext requestContext;
-
 		private HttpSoapContext()
 		{
 		}
 
 		public static SoapContext RequestContext
 		{
-			get { return requestContext; }
-			set { requestContext = value; }
+			get
+			{
+				HttpContext http = HttpContext.Current;
+				if (http == null)
+					return null;
+				SoapContext context = (SoapContext)http.Items[typeof(SoapContext)];
+				if (context == null)
+				{
+					http.Request.InputStream.Position = 0;
+					context = SoapContext.Read(http.Request.InputStream);
+					http.Items[typeof(SoapContext)] = context;
+				}
+				return context;
+			}
 		}
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 
 using Talrevan.Business.Application.Services;
 using Talrevan.Business.Authentication;
@@ -12,6 +13,7 @@ namespace Talrevan.Business.Security
 	public sealed class ServiceFactory
 	{
 		private static CallerCredentials callerCredentials = null;
+		private static Hashtable services = new Hashtable();
 
 		private ServiceFactory()
 		{
@@ -27,10 +29,23 @@ namespace Talrevan.Business.Security
 		}
 
 		/// <summary>
+		/// Hands in the service a host implements itself, e.g. the business server its own
+		/// authentication; Create gives it out instead of a proxy.
+		/// </summary>
+		public static void Register(Type serviceType, object service)
+		{
+			services[serviceType] = service;
+		}
+
+		/// <summary>
 		/// The service implementing the given interface.
 		/// </summary>
 		public static object Create(Type serviceType)
 		{
+			if (services[serviceType] != null)
+			{
+				return services[serviceType];
+			}
 			if (serviceType == typeof(IAuthenticationService))
 			{
 				AuthenticationWebService service = new AuthenticationWebService();
