@@ -72,7 +72,7 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.ListView
 		}
 
 		/// <summary>
-		/// Previews, for printing, the name and contacts of every checked company.
+		/// Prints the name and contacts of every checked company.
 		/// </summary>
 		public void PrintAllCheckedCompany()
 		{
@@ -97,11 +97,7 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.ListView
 				}
 				e.HasMorePages = next < lines.Count;
 			};
-			using (PrintPreviewDialog preview = new PrintPreviewDialog())
-			{
-				preview.Document = document;
-				preview.ShowDialog(this.FindForm());
-			}
+			document.Print();
 		}
 	}
 }
