@@ -88,7 +88,7 @@ namespace Talrevan.Client.UI.Controls.ListView
 		{
 			int msg = message.Msg;
 
-			// 15 is the window paint message; the last column is reset before every paint.
+			// 15 is the window paint message; on a paint the last column is made to fill the list.
 			if (msg == 15) // Repaint
 			{
 				// Setting a width repaints the list, so the width is set only when the column or
