@@ -84,11 +84,6 @@ namespace Talrevan.SearchEngine.Core
 			get { return webCatcher; }
 		}
 
-		public PrepareHelper PrepareHelper
-		{
-			get { return prepareHelper; }
-		}
-
 		public QueryHelper QueryHelper
 		{
 			get { return queryHelper; }

@@ -4,7 +4,7 @@ namespace Talrevan.SearchEngine.Core.Components
 {
     /// <summary>
     /// 目标页面URL: one request for a target page. Two URLs with the same path, method and post
-    /// data are equal and hash alike, which VisitedTargetUrlQueue relies on.
+    /// data hash alike, which VisitedTargetUrlQueue relies on.
     /// </summary>
     public class TargetUrl
     {
@@ -105,12 +105,6 @@ namespace Talrevan.SearchEngine.Core.Components
             {
                 this.formIndex = value;
             }
-        }
-
-        public override bool Equals(object obj)
-        {
-            TargetUrl other = obj as TargetUrl;
-            return other != null && other.path == this.path && other.method == this.method && other.postData == this.postData;
         }
 
         public override int GetHashCode()

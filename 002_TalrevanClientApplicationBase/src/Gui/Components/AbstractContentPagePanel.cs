@@ -20,7 +20,6 @@ namespace Talrevan.Client.ApplicationBase.Gui.Components
 	{
 		protected string m_htmlPage = string.Empty;
 		protected string menuPath = string.Empty;
-		protected string m_html = string.Empty;
 		protected RichTextBox m_view = new RichTextBox();
 		private string[] printLines;
 		private int printLine;
@@ -43,11 +42,11 @@ namespace Talrevan.Client.ApplicationBase.Gui.Components
 		public override void LoadData(Guid id)
 		{
 			base.LoadData(id);
-			m_html = File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(AbstractContentPagePanel).Assembly.Location), m_htmlPage));
+			string html = File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(AbstractContentPagePanel).Assembly.Location), m_htmlPage));
 			DataTable table = GetData().Tables[0];
 			foreach (DataColumn column in table.Columns)
-				m_html = m_html.Replace("<%=" + column.ColumnName + "%>", table.Rows.Count == 0 ? string.Empty : HttpUtility.HtmlEncode(table.Rows[0][column].ToString()));
-			m_view.Text = Text(m_html);
+				html = html.Replace("<%=" + column.ColumnName + "%>", table.Rows.Count == 0 ? string.Empty : HttpUtility.HtmlEncode(table.Rows[0][column].ToString()));
+			m_view.Text = Text(html);
 		}
 
 		/// <summary>
