@@ -263,6 +263,7 @@ namespace Talrevan.Client.Pattern {
          this.OnPageIndexChanged(EventArgs.Empty);
          //重置当前记录
          m_currentRecordIndex = 0;     //当前记录下为第0条
+         CurrentItem = (CurrentView.Count > 0) ? CurrentView[0] : null;
          this.OnPositionChanged(EventArgs.Empty);
       }
       /// <summary>

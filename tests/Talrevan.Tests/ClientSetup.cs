@@ -75,4 +75,34 @@ namespace Talrevan.Tests
 			timer.Stop();
 		}
 	}
+
+	/// <summary>
+	/// Hands each form of the given type, once, to an action as soon as it is shown, while it lives.
+	/// </summary>
+	public class Dialogs : IDisposable
+	{
+		public delegate void Action(Form form);
+
+		private Timer timer = new Timer();
+		private ArrayList seen = new ArrayList();
+
+		public Dialogs(Type type, Action action)
+		{
+			timer.Interval = 100;
+			timer.Tick += delegate(object sender, EventArgs e) {
+				foreach (Form form in new ArrayList(Application.OpenForms))
+					if (type.IsInstanceOfType(form) && form.Visible && !seen.Contains(form))
+					{
+						seen.Add(form);
+						action(form);
+					}
+			};
+			timer.Start();
+		}
+
+		public void Dispose()
+		{
+			timer.Stop();
+		}
+	}
 }

@@ -1,6 +1,8 @@
 using System;
+using System.Collections;
 using System.Drawing;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -120,6 +122,58 @@ namespace Talrevan.Tests
 				Assert.Equal(30, view.List.Items.Count);
 				Assert.Equal("列表测试公司2", view.List.Items[0].SubItems[1].Text);
 			}
+		}
+
+		/// <summary>
+		/// A key press as the message loop hands it on: pre-processed, then sent to the control
+		/// unless that took it.
+		/// </summary>
+		private static void Press(Control control, Keys key)
+		{
+			Message message = Message.Create(control.Handle, 0x0100, (IntPtr)key, IntPtr.Zero);	// WM_KEYDOWN
+			if (control.PreProcessControlMessage(ref message) != PreProcessControlState.MessageProcessed)
+				typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { message });
+		}
+
+		[Fact]
+		public void EachPageLoadSelectsItsFirstRowAndEachKeyMovesOneRecordAcrossPages()
+		{
+			ClientSetup.MergeCompanys(server, "键盘测试", 60);
+			using (Form form = new Form())
+			using (TestCompanyView view = new TestCompanyView())
+			{
+				// Shown, as the list's own key handling works only on a visible list.
+				view.Dock = DockStyle.Fill;
+				form.Controls.Add(view);
+				form.Show();
+				view.Filter("键盘测试", "");
+				PageableSubject subject = (PageableSubject)view.Subject;
+				Assert.Equal("键盘测试公司1", subject.CurrentItem["FullName"]);
+				Assert.Equal(new int[] { 0 }, SelectedRows(view.List));
+
+				Press(view.List, Keys.Down);
+				Assert.Equal(new int[] { 1 }, SelectedRows(view.List));
+				for (int i = 1; i < 50; i++)
+					Press(view.List, Keys.Down);
+				Assert.Equal(1, subject.CurrentPageIndex);
+				Assert.Equal("键盘测试公司51", subject.CurrentItem["FullName"]);
+				Assert.Equal(new int[] { 0 }, SelectedRows(view.List));
+				Press(view.List, Keys.Up);
+				Assert.Equal(0, subject.CurrentPageIndex);
+				Assert.Equal(new int[] { 49 }, SelectedRows(view.List));
+
+				view.Filter("没有的来源", "");
+				Assert.Null(subject.CurrentItem);
+			}
+		}
+
+		private static int[] SelectedRows(ListView list)
+		{
+			ArrayList rows = new ArrayList();
+			foreach (ListViewItem item in list.Items)
+				if (item.Selected)
+					rows.Add(item.Index);
+			return (int[])rows.ToArray(typeof(int));
 		}
 	}
 }

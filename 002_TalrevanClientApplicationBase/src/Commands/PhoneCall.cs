@@ -19,9 +19,9 @@ namespace Talrevan.Client.ApplicationBase.Commands {
 			{
 				Guid CompanyId = (Guid)Tag ;
 				CompanyData companyData = Talrevan.Business.ServiceInterfaces.Company.GetCompanyById(CompanyId);
-				string phonestring = companyData.Companys[0].Phone ;
-				// Dashes and spaces are stripped, so "010-1234 5678" becomes "01012345678". Phone
-				// must not be null, or Replace throws.
+				string phonestring = companyData.Companys[0].Phone ?? string.Empty ;
+				// Dashes and spaces are stripped, so "010-1234 5678" becomes "01012345678". A
+				// company without a phone gets an empty number.
 				aboutDialog.phone = phonestring.Replace("-","").Replace(" ","") ;
 				aboutDialog.ShowDialog((Form)(Talrevan.Client.Base.Gui.WorkbenchSingleton.Workbench));
 			}

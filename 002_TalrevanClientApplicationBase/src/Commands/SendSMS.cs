@@ -19,9 +19,9 @@ namespace Talrevan.Client.ApplicationBase.Commands
 			{
 				Guid CompanyId = (Guid)Tag ;
 				CompanyData companyData = Talrevan.Business.ServiceInterfaces.Company.GetCompanyById(CompanyId);
-				string phonestring = companyData.Companys[0].MobilePhone ;
-				// Dashes and spaces are stripped, so "138-1234 5678" becomes "13812345678".
-				// MobilePhone must not be null, or Replace throws.
+				string phonestring = companyData.Companys[0].MobilePhone ?? string.Empty ;
+				// Dashes and spaces are stripped, so "138-1234 5678" becomes "13812345678". A
+				// company without a mobile number gets an empty one.
 				aboutDialog.phone = phonestring.Replace("-","").Replace(" ","") ;
 				aboutDialog.ShowDialog((Form)(Talrevan.Client.Base.Gui.WorkbenchSingleton.Workbench));
 			}

@@ -39,8 +39,7 @@ namespace Talrevan.Client.ApplicationBase.Commands
 			// All four print commands share this counter, so every print path draws from one
 			// count. An unset counter reads as 0.
 			int countvalue = (int) properties.GetProperty ("Talrevan.Client.ApplicationBase.PrinterCounter",0);
-			// Stored counts 0 through 300 still print here.
-			if (countvalue>300)
+			if (countvalue>=300)
 			{
 				MessageBox.Show("体验版用户最多只能打印300条信息！");
 				return true;
@@ -64,7 +63,7 @@ namespace Talrevan.Client.ApplicationBase.Commands
 		{
 			PropertyService properties = (PropertyService)ServiceManager.Services.GetService(typeof(PropertyService));
 			int countvalue = (int) properties.GetProperty ("Talrevan.Client.ApplicationBase.PrinterCounter",0);
-			if (countvalue>300)
+			if (countvalue>=300)
 			{
 				MessageBox.Show("体验版用户最多只能打印300条信息！");
 				return true;
@@ -92,7 +91,6 @@ namespace Talrevan.Client.ApplicationBase.Commands
 			{
 				PropertyService properties = (PropertyService)ServiceManager.Services.GetService(typeof(PropertyService));
 				int countvalue = (int) properties.GetProperty ("Talrevan.Client.ApplicationBase.PrinterCounter",0);
-				// Here only stored counts 0 through 299 print.
 				if (countvalue>=300)
 				{
 					MessageBox.Show("体验版用户最多只能打印300条信息！");
@@ -117,7 +115,7 @@ namespace Talrevan.Client.ApplicationBase.Commands
 			{
 				PropertyService properties = (PropertyService)ServiceManager.Services.GetService(typeof(PropertyService));
 				int countvalue = (int) properties.GetProperty ("Talrevan.Client.ApplicationBase.PrinterCounter",0);
-				if (countvalue>300)
+				if (countvalue>=300)
 				{
 					MessageBox.Show("体验版用户最多只能打印300条信息！");
 					return true;

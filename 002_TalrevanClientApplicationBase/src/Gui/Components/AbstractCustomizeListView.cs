@@ -23,6 +23,7 @@ namespace Talrevan.Client.ApplicationBase.Gui.Components
 		public AbstractCustomizeListView()
 		{
 			this.HideSelection = false;
+			this.MultiSelect = false;
 		}
 
 		private void CreateColumns()

@@ -77,6 +77,18 @@ namespace Talrevan.Client.ApplicationBase.Gui.Components
 			this.Focus ();
 		}
 
+		/// <summary>
+		/// Leaves Up and Down to OnKeyDown: under mono the list moves its own selection while the
+		/// key is pre-processed, and the subject would then move a second record.
+		/// </summary>
+		public override bool PreProcessMessage(ref Message msg)
+		{
+			Keys key = (Keys) msg.WParam.ToInt32 () & Keys.KeyCode;
+			if (msg.Msg == 0x0100 && (key == Keys.Up || key == Keys.Down))	// WM_KEYDOWN
+				return false;
+			return base.PreProcessMessage (ref msg);
+		}
+
 		protected override void OnKeyDown(KeyEventArgs e)
 		{
 			base.OnKeyDown (e);
