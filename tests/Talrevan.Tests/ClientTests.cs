@@ -11,6 +11,7 @@ using Talrevan.Business.Security;
 using Talrevan.Client.ApplicationBase.Business;
 using Talrevan.Client.ApplicationBase.Gui.Dialogs;
 using Talrevan.Client.ApplicationBase.View.Content;
+using Talrevan.Client.Base.Gui;
 using Talrevan.Client.Core.Services;
 using Talrevan.Client.GuiBase.Gui;
 using Talrevan.Client.Pattern;
@@ -68,6 +69,45 @@ namespace Talrevan.Tests
 			Assert.Equal("演示用户", saved.AuthenticationUser.Users[0].FullName);
 			Assert.True(saved.IsOnline);
 			Assert.Equal("8118", saved.ProxyServerPort);
+			UserSettings.Delete();
+		}
+
+		/// <summary>
+		/// 文件→修改密码, filled in with the old password and the new one twice.
+		/// </summary>
+		private static void ChangePassword(string oldPassword, string newPassword)
+		{
+			using (Dialogs dialogs = new Dialogs(typeof(ChangePasswordDialog), delegate(Form dialog) {
+				dialog.Controls[1].Text = oldPassword;
+				dialog.Controls[3].Text = dialog.Controls[5].Text = newPassword;
+				((Button)dialog.AcceptButton).PerformClick();
+				if (dialog.DialogResult == DialogResult.None)
+					dialog.DialogResult = DialogResult.Cancel;
+			}))
+				new Talrevan.Client.ApplicationBase.Commands.ChangePassword().Run();
+		}
+
+		[Fact]
+		public void AChangedPasswordSignsInAndTheOldOneIsRefused()
+		{
+			AppSettings.Set("settingsFileName", Guid.NewGuid() + ".settings");
+			UserSettings.Initialize();
+			using (DefaultWorkbench workbench = new DefaultWorkbench())
+			using (TestLoginForm login = new TestLoginForm())
+			using (MessageBoxes messages = new MessageBoxes(DialogResult.OK))
+			{
+				WorkbenchSingleton.Workbench = workbench;
+				Assert.Equal(DialogResult.OK, login.SignIn("demo", "demo", false));
+				ChangePassword("wrong", "secret");
+				Assert.Equal("原密码不正确！", messages.Texts[0]);
+				Assert.Equal(DialogResult.OK, login.SignIn("demo", "demo", false));
+
+				ChangePassword("demo", "secret");
+				Assert.Equal("密码已修改。", messages.Texts[1]);
+				Assert.Equal(DialogResult.None, login.SignIn("demo", "demo", false));
+				Assert.Equal(DialogResult.OK, login.SignIn("demo", "secret", false));
+				ChangePassword("secret", "demo");
+			}
 			UserSettings.Delete();
 		}
 

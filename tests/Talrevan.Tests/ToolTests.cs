@@ -82,6 +82,11 @@ namespace Talrevan.Tests
 				txtSubject.Text = subject;
 				txtBody.Text = body;
 			}
+
+			/// <summary>
+			/// Held, it stops the send where it next counts a success.
+			/// </summary>
+			public object Successes { get { return m_successes.SyncRoot; } }
 		}
 
 		private static string[] Exported(GroupSendEmailDialog dialog, bool success)
@@ -104,8 +109,8 @@ namespace Talrevan.Tests
 		public void GroupMailGoesToTheQuerysCompaniesAndKeepsWhoFailed()
 		{
 			ClientSetup.MergeCompanys(server, "邮件测试", 3);
-			Talrevan.Business.Application.Entities.CompanyData company = Talrevan.Business.ServiceInterfaces.Company.GetAllCompany("邮件测试公司3", "", "", "", "", "", "");
-			company.Companys[0].EmailAddress = "a@邮件测试.com;not an address";
+			Talrevan.Business.Application.Entities.CompanyData company = Talrevan.Business.ServiceInterfaces.Company.GetAllCompany("邮件测试公司1", "", "", "", "", "", "");
+			company.Companys[0].EmailAddress = "not an address;a@邮件测试.com";
 			Talrevan.Business.ServiceInterfaces.Company.Update(company);
 			string pickup = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
 			AppSettings.Set("SmtpPickupDirectory", pickup);
@@ -116,7 +121,15 @@ namespace Talrevan.Tests
 			{
 				dialog.ImportEmailAddress();
 				dialog.Write("新品推荐", "您好");
-				dialog.Send();
+				lock (dialog.Successes)
+				{
+					dialog.Send();
+					for (int i = 0; i < 300 && Exported(dialog, false).Length == 0; i++)
+						Thread.Sleep(100);
+					// Pressed while the send still runs, a retry changes nothing.
+					dialog.ReSendFailure();
+					Assert.Equal(new string[] { "not an address" }, Exported(dialog, false));
+				}
 				WaitSent(dialog, 4);
 				Assert.Equal(3, Exported(dialog, true).Length);
 				Assert.Equal(new string[] { "not an address" }, Exported(dialog, false));

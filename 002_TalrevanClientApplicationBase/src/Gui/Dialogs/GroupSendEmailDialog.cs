@@ -126,13 +126,11 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
 		}
 
 		/// <summary>
-		/// Sends to the failed addresses again.
+		/// Sends to the failed addresses again; each stays failed until it is retried.
 		/// </summary>
 		public void ReSendFailure()
 		{
-			ArrayList pending = new ArrayList(m_failures);
-			m_failures.Clear();
-			StartSending(pending);
+			StartSending(new ArrayList(m_failures));
 		}
 
 		public void Stop()
@@ -172,6 +170,7 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
 				if (m_isStopped)
 					break;
 				string status;
+				m_failures.Remove(address);
 				try
 				{
 					MailMessage message = new MailMessage(ConfigurationSettings.AppSettings["SmtpFrom"], address, subject, body);
