@@ -36,7 +36,7 @@ namespace Talrevan.Client.ApplicationBase.Commands
 		public override bool Run()
 		{
 			PropertyService properties = (PropertyService)ServiceManager.Services.GetService(typeof(PropertyService));
-			// All four print commands share this counter, so every print path draws from one
+			// Every print command shares this counter, so every print path draws from one
 			// count. An unset counter reads as 0.
 			int countvalue = (int) properties.GetProperty ("Talrevan.Client.ApplicationBase.PrinterCounter",0);
 			if (countvalue>=300)
