@@ -53,26 +53,20 @@ namespace Talrevan.Tests
 	public class MessageBoxes : IDisposable
 	{
 		public readonly ArrayList Texts = new ArrayList();
-		private Timer timer = new Timer();
+		private Dialogs dialogs;
 
 		public MessageBoxes(DialogResult answer)
 		{
-			timer.Interval = 100;
-			timer.Tick += delegate(object sender, EventArgs e) {
-				foreach (Form form in new ArrayList(Application.OpenForms))
-					if (form.GetType().Name == "MessageBoxForm")
-					{
-						Texts.Add(form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form));
-						form.DialogResult = answer;
-						form.Close();
-					}
-			};
-			timer.Start();
+			dialogs = new Dialogs(typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic), delegate(Form form) {
+				Texts.Add(form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form));
+				form.DialogResult = answer;
+				form.Close();
+			});
 		}
 
 		public void Dispose()
 		{
-			timer.Stop();
+			dialogs.Dispose();
 		}
 	}
 

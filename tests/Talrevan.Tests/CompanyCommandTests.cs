@@ -12,7 +12,6 @@ using Talrevan.Business.Security;
 using Talrevan.Business.ServiceInterfaces;
 using Talrevan.Client.ApplicationBase.Gui;
 using Talrevan.Client.ApplicationBase.Commands;
-using Talrevan.Client.ApplicationBase.Gui.Controls.ListView;
 using Talrevan.Client.ApplicationBase.Gui.Controls.Panel;
 using Talrevan.Client.ApplicationBase.Gui.Dialogs;
 using Talrevan.Client.ApplicationBase.View.Content;
@@ -137,13 +136,13 @@ namespace Talrevan.Tests
 				// Each checked company counts one: two do not fit under the limit, one does.
 				properties.SetProperty("Talrevan.Client.ApplicationBase.PrinterCounter", 299);
 				view.List.Items[1].Checked = true;
-				((CompanyListView)view.List).PrintAllCheckedCompany();
+				commands[4].Run();
 				Assert.Equal(6, messages.Texts.Count);
 				Assert.Equal(299, (int)properties.GetProperty("Talrevan.Client.ApplicationBase.PrinterCounter", 0));
 				view.List.Items[1].Checked = false;
 				// Counted before it prints, as the other print commands do; a machine without a
 				// printer refuses the print itself.
-				try { ((CompanyListView)view.List).PrintAllCheckedCompany(); }
+				try { commands[4].Run(); }
 				catch (System.Drawing.Printing.InvalidPrinterException) { }
 				Assert.Equal(300, (int)properties.GetProperty("Talrevan.Client.ApplicationBase.PrinterCounter", 0));
 			}

@@ -26,6 +26,15 @@ namespace Talrevan.Client.ApplicationBase.Commands
 		{
 			// Owner must be a CompanyListView, or the cast throws.
 			CompanyListView dataview = (CompanyListView)Owner;
+			PropertyService properties = (PropertyService)ServiceManager.Services.GetService(typeof(PropertyService));
+			int countvalue = (int) properties.GetProperty ("Talrevan.Client.ApplicationBase.PrinterCounter",0);
+			// Each checked company counts one print; none prints when they would pass 300.
+			if (countvalue+dataview.CheckedItems.Count>300)
+			{
+				MessageBox.Show("体验版用户最多只能打印300条信息！");
+				return true;
+			}
+			properties.SetProperty ("Talrevan.Client.ApplicationBase.PrinterCounter",countvalue+dataview.CheckedItems.Count);
 			dataview.PrintAllCheckedCompany() ;
 			return true;
 		}

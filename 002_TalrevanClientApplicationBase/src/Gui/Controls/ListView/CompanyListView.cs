@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using Talrevan.Client.ApplicationBase.Commands;
 using Talrevan.Client.ApplicationBase.Gui.Components;
 using Talrevan.Client.Core.AddIns;
-using Talrevan.Client.Core.Services;
 using Talrevan.Client.Shell;
 
 namespace Talrevan.Client.ApplicationBase.Gui.Controls.ListView
@@ -73,19 +72,10 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.ListView
 		}
 
 		/// <summary>
-		/// Prints the name and contacts of every checked company; each counts one print of the
-		/// trial's 300, and none prints when they would pass it.
+		/// Prints the name and contacts of every checked company.
 		/// </summary>
 		public void PrintAllCheckedCompany()
 		{
-			PropertyService properties = (PropertyService)ServiceManager.Services.GetService(typeof(PropertyService));
-			int countvalue = (int)properties.GetProperty("Talrevan.Client.ApplicationBase.PrinterCounter", 0);
-			if (countvalue + this.CheckedItems.Count > 300)
-			{
-				MessageBox.Show("体验版用户最多只能打印300条信息！");
-				return;
-			}
-			properties.SetProperty("Talrevan.Client.ApplicationBase.PrinterCounter", countvalue + this.CheckedItems.Count);
 			ArrayList lines = new ArrayList();
 			foreach (ListViewItem item in this.CheckedItems)
 			{
