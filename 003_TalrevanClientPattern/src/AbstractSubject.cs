@@ -35,7 +35,8 @@ namespace Talrevan.Client.Pattern {
             }
             ++ index;
          }
-         return index;
+         // Not in the current view.
+         return -1;
       }
 
       /// <summary>
@@ -85,7 +86,7 @@ namespace Talrevan.Client.Pattern {
       /// </summary>
       public bool IsInitialized {
          get { return m_isInitialized; }
-         set { m_isInitialized = true; }
+         set { m_isInitialized = value; }
       }
       /// <summary>
       /// 当前可选定对象

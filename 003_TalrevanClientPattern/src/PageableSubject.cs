@@ -361,6 +361,7 @@ namespace Talrevan.Client.Pattern {
                int index = 0;
                foreach (DataRowView view in this.CurrentView) {
                   if(view.Row == row) {
+                     m_currentRecordIndex = m_currentPageIndex * m_pageSize + index;
                      this.CurrentItem = this.CurrentView[index];
                      break;
                   }
@@ -369,15 +370,17 @@ namespace Talrevan.Client.Pattern {
             }
             else {
                // If the selected row is gone, the first row of the page becomes current.
-               this.CurrentItem = this.CurrentView[0];
+               m_currentRecordIndex = m_currentPageIndex * m_pageSize;
+               this.CurrentItem = (this.CurrentView.Count > 0) ? this.CurrentView[0] : null;
             }
          }
          catch{
-            // Any lookup failure also falls back to the first row; on an empty view this throws,
-            // and finally still raises PositionChanged.
-            this.CurrentItem = this.CurrentView[0];
+            // Any lookup failure also falls back to the first row, or to none on an empty view.
+            m_currentRecordIndex = m_currentPageIndex * m_pageSize;
+            this.CurrentItem = (this.CurrentView.Count > 0) ? this.CurrentView[0] : null;
          }
          finally{
+            SetRecordState();
             this.OnPositionChanged(EventArgs.Empty);
          }
       }

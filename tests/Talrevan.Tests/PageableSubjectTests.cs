@@ -14,6 +14,8 @@ namespace Talrevan.Tests
 			Assert.Equal(7, subject.RecordCounter);
 			Assert.True(subject.IsFirstPage);
 			Assert.False(subject.IsLastPage);
+			Assert.Equal(1, subject.FindItemIndex(subject.CurrentView[1]));
+			Assert.Equal(-1, subject.FindItemIndex(new System.Data.DataView(subject.Table)[6]));
 
 			subject.GetNextPage();
 			Assert.Equal(1, subject.CurrentPageIndex);
@@ -53,6 +55,7 @@ namespace Talrevan.Tests
 			Assert.Equal("row3", subject.CurrentItem["Name"]);
 
 			subject.GetFirstRecord();
+			Assert.Equal("row0", subject.CurrentItem["Name"]);
 			subject.GetPrevRecord();
 			Assert.Equal(0, subject.CurrentRecordIndex);
 			Assert.True(subject.IsFirstRecord);
@@ -72,6 +75,9 @@ namespace Talrevan.Tests
 			subject.Table.Rows.RemoveAt(0);
 			subject.GetCurrentPage();
 			Assert.Equal("row3", subject.CurrentItem["Name"]);
+			subject.GetPrevRecord();
+			Assert.Equal("row2", subject.CurrentItem["Name"]);
+			subject.GetNextRecord();
 
 			// The selected row goes: the first row of the page is selected.
 			subject.Table.Rows.RemoveAt(2);
@@ -86,6 +92,11 @@ namespace Talrevan.Tests
 			Assert.Equal(0, subject.CurrentPageIndex);
 			Assert.True(subject.IsLastPage);
 			Assert.Equal("row1", subject.CurrentItem["Name"]);
+
+			// The last rows go: no row is current.
+			subject.Table.Rows.Clear();
+			subject.GetCurrentPage();
+			Assert.Null(subject.CurrentItem);
 		}
 	}
 }

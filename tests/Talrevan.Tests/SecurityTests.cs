@@ -63,6 +63,8 @@ namespace Talrevan.Tests
 
 			public AuthenticationData AuthenticateUser(string userName, string password, string organizationCode)
 			{
+				if(password != "secret")
+					throw new System.Security.SecurityException("Wrong password");
 				return GetAuthenticationDataByName(userName, organizationCode);
 			}
 
@@ -70,7 +72,7 @@ namespace Talrevan.Tests
 			{
 				Calls++;
 				AuthenticationData data = new AuthenticationData();
-				data.Users.Rows.Add(Guid.NewGuid(), userName, "", userName + Calls, "", "", "", "");
+				data.Users.Rows.Add(Guid.NewGuid(), userName, "", organizationCode + Calls, "", "", "", "");
 				data.Roles.Rows.Add(new object[] { "Member" });
 				return data;
 			}
@@ -100,6 +102,12 @@ namespace Talrevan.Tests
 				AuthenticationServices.CreatePrincipalByName(uncached, "");
 				AuthenticationServices.CreatePrincipalByName(uncached, "");
 				Assert.Equal(3, service.Calls);
+
+				// Same user name in two organizations, and a wrong password after a right one.
+				AppSettings.Set("TicketExpirationTime", "600");
+				Assert.Equal("two4", ((UserIdentity)AuthenticationServices.CreatePrincipalByName(userName, "two").Identity).FullName);
+				AuthenticationServices.CreatePrincipal(new CallerCredentials(userName, "secret", ""));
+				Assert.Throws<System.Security.SecurityException>(() => AuthenticationServices.CreatePrincipal(new CallerCredentials(userName, "wrong", "")));
 			}
 			finally
 			{

@@ -54,7 +54,7 @@ namespace Talrevan.Business.Security
 
 		public static IPrincipal GetPrincipalByName( string userName, string organizationCode)
 		{
-			string cacheUserKey = userName + "_Principal";
+			string cacheUserKey = userName + "_" + organizationCode + "_Principal";
 			
 			HttpContext context = HttpContext.Current;
 			IPrincipal principal;
@@ -84,8 +84,8 @@ namespace Talrevan.Business.Security
  
 		public static IPrincipal GetPrincipal(CallerCredentials credentials)
 		{
-			//cache id, concatenation of name and object name
-			string cacheUserKey =CryptoUtils.MD5HashString(credentials.Name + "_" + credentials.OrganizationCode) + "_Principal";
+			//cache id, hash of name, organization code and password, so a wrong password is never served from the cache
+			string cacheUserKey =CryptoUtils.MD5HashString(credentials.Name + "_" + credentials.OrganizationCode + "_" + credentials.Password) + "_Principal";
 
 			HttpContext context = HttpContext.Current;
 			IPrincipal principal ;
@@ -114,9 +114,9 @@ namespace Talrevan.Business.Security
 			return p;
 		}
 
-		public static void ClearPrincipalByName(string name)
+		public static void ClearPrincipalByName(CallerCredentials credentials)
 		{
-			string cacheUserKey = name + "_Principal";
+			string cacheUserKey = credentials.Name + "_" + credentials.OrganizationCode + "_Principal";
 			
 			HttpContext context = HttpContext.Current;
 
@@ -126,6 +126,7 @@ namespace Talrevan.Business.Security
 				
 				if(p!=null)
 					context.Cache.Remove(cacheUserKey);
+				context.Cache.Remove(CryptoUtils.MD5HashString(credentials.Name + "_" + credentials.OrganizationCode + "_" + credentials.Password) + "_Principal");
 			}
 
 			 

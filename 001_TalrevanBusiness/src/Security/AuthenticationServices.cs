@@ -76,9 +76,9 @@ namespace Talrevan.Business.Security
 		/// </summary>
 		public static void Reset()
 		{
-			if(Thread.CurrentPrincipal!=null)
+			if(Thread.CurrentPrincipal!=null && ServiceFactory.CallerCredentials!=null)
 			{
-				AuthenticationCache.ClearPrincipalByName(Thread.CurrentPrincipal.Identity.Name);
+				AuthenticationCache.ClearPrincipalByName(ServiceFactory.CallerCredentials);
 				ServiceFactory.CallerCredentials = null;
 			}			
 		}

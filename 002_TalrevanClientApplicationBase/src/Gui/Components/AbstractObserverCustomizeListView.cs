@@ -42,8 +42,9 @@ namespace Talrevan.Client.ApplicationBase.Gui.Components
 				int i = m_subject.FindItemIndex ((DataRowView) SelectedItems [0].Tag);
 				// Turns a row's position on the page into an overall record index, e.g. page 2
 				// with PageSize 20 and row 5 gives 45. The catch covers the moment when no item is
-				// selected.
-				m_subject.CurrentRecordIndex = m_subject.CurrentPageIndex * m_subject.PageSize + i;
+				// selected; a row that is not in the current view moves nothing.
+				if (i >= 0)
+					m_subject.CurrentRecordIndex = m_subject.CurrentPageIndex * m_subject.PageSize + i;
 			}
 			catch
 			{}
