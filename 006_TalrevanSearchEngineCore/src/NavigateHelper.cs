@@ -148,7 +148,7 @@ namespace Talrevan.SearchEngine.Core
 						{
 							// Parentheses and apostrophes are escaped after UrlEncode because it
 							// leaves them as they are, so posted values arrive percent-encoded.
-							string value = HttpUtility.UrlEncode(((mshtml.IHTMLInputElement)ele).value,encode).Replace("(","%28").Replace(")","%29").Replace("'","%27");
+							string value = HttpUtility.UrlEncode(((mshtml.IHTMLInputElement)ele).value ?? string.Empty,encode).Replace("(","%28").Replace(")","%29").Replace("'","%27");
 							string name = ((mshtml.IHTMLInputElement)ele).name;
 							if (name.Length>0)
 							{								
@@ -159,8 +159,8 @@ namespace Talrevan.SearchEngine.Core
 									// submits.
 									if (((mshtml.IHTMLInputElement)ele).type=="checkbox" || ((mshtml.IHTMLInputElement)ele).type=="radio")
 									{
-										// Add keeps duplicate names as a comma-joined entry rather
-										// than replacing the earlier value.
+										// Add keeps every value of a repeated name; MarshalForm sends
+										// each as its own field.
 										if (((mshtml.IHTMLInputElement)ele).@checked) form.Add(name,value);
 									}
 									else if (((mshtml.IHTMLInputElement)ele).type != "button" && ((mshtml.IHTMLInputElement)ele).type != "submit") form.Add(name,value);									
@@ -209,9 +209,7 @@ namespace Talrevan.SearchEngine.Core
 		{
 			if (this.SearchEngine.TargetWeb.Name == "www.job168.com")
 			{
-				// Seconds is only the seconds part of the interval, so a gap of one minute and two
-				// seconds counts as 2 and still sleeps.
-				if ((DateTime.Now - lastTime).Seconds < 6)				
+				if ((DateTime.Now - lastTime).TotalSeconds < 6)				
 					System.Threading.Thread.Sleep(4000);
 				lastTime = DateTime.Now;
 			}
@@ -236,9 +234,7 @@ namespace Talrevan.SearchEngine.Core
 		protected virtual string PrepareUrl(string query)
 		{
 			string action = this.SearchEngine.TargetWeb.CurrentQueryResult.Navigate.Action;
-			// Placeholders are substituted only when "<%=" appears after the first character, so
-			// an action that starts with it is left alone.
-			if (action.IndexOf("<%=")>0)
+			if (action.IndexOf("<%=")>=0)
 			{
 				foreach (Parameter parameter in searchEngine.TargetWeb.CurrentQueryCondition.Paramters)
 				{
@@ -325,10 +321,11 @@ namespace Talrevan.SearchEngine.Core
 			string result = string.Empty;
 
 			foreach (string key in this.form.Keys)
+			foreach (string value in this.form.GetValues(key))
 			{
 				// Keys are encoded here, while values are stored already encoded, so they are not
 				// encoded twice.
-				string temp = HttpUtility.UrlEncode(key) + "=" + form[key].ToString();
+				string temp = HttpUtility.UrlEncode(key) + "=" + value;
 
 				if (result.Length==0)
 					result = temp;
@@ -350,7 +347,8 @@ namespace Talrevan.SearchEngine.Core
 			foreach (Parameter parameter in this.SearchEngine.TargetWeb.CurrentQueryResult.Navigate.Parameters)
 			{
 				NameValueCollection nvc = (parameter.ParameterType==ParameterType.Query? queryString : form);
-				Encoding encode = Encoding.GetEncoding(parameter.Encoding);
+				// An empty encoding name takes the system default, as Parse does.
+				Encoding encode = parameter.Encoding.Length>0 ? Encoding.GetEncoding(parameter.Encoding) : Encoding.Default;
 
 				// A blank configured value is taken from the query condition, by its own name or
 				// otherwise by the name in Equal, and is left empty when neither is present.

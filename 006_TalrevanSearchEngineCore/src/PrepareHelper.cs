@@ -80,8 +80,9 @@ namespace Talrevan.SearchEngine.Core
 			string result = string.Empty;
 
 			foreach (string key in this.form.Keys)
+			foreach (string value in this.form.GetValues(key))
 			{
-				string temp = HttpUtility.UrlEncode(key) + "=" + form[key].ToString();
+				string temp = HttpUtility.UrlEncode(key) + "=" + value;
 
 				if (result.Length==0)
 					result = temp;
@@ -126,7 +127,7 @@ namespace Talrevan.SearchEngine.Core
 						{
 							// UrlEncode leaves parentheses and apostrophes unchanged, so they are
 							// escaped here.
-							string value = HttpUtility.UrlEncode(((mshtml.IHTMLInputElement)ele).value,encode).Replace("(","%28").Replace(")","%29").Replace("'","%27");
+							string value = HttpUtility.UrlEncode(((mshtml.IHTMLInputElement)ele).value ?? string.Empty,encode).Replace("(","%28").Replace(")","%29").Replace("'","%27");
 							string name = ((mshtml.IHTMLInputElement)ele).name;
 							if (name.Length>0)
 							{								
@@ -214,7 +215,8 @@ namespace Talrevan.SearchEngine.Core
 				// is posted; without one, only the configured parameters are sent.
 				if (this.SearchEngine.TargetWeb.Prepare.SignInForm.FormName.Length>0)
 				{
-					form.Set(parameter.Name,parameter.Value);
+					// Form values are held encoded, as the parsed ones are.
+					form.Set(parameter.Name,HttpUtility.UrlEncode(parameter.Value));
 					data = MarshalForm();
 				}
 				else

@@ -51,10 +51,12 @@ namespace Talrevan.SearchEngine.Core
 			{
 				for(;;)
 				{
-					// Advances the condition until the saved query comes round again; this never
-					// ends if that query does not come back.
-					if (this.SearchEngine.TargetWeb.CurrentQueryCondition.Next() == queryString)
+					// Advances the condition until the saved query comes round again; if it does
+					// not, the conditions run out and the search ends.
+					string next = this.SearchEngine.TargetWeb.CurrentQueryCondition.Next();
+					if (next == queryString || next == null)
 					{
+						queryString = next;
 						break;
 					}
 				}

@@ -150,6 +150,7 @@ namespace Talrevan.SearchEngine.Core
 				// 替换特殊字符
 				content			=	content.Replace("\"","'").Replace("\u3000", " " ).Replace("：",":").Replace("，",",");
 				// 处理子连接
+				sublinkContent	=	string.Empty;
 				if( url.SubLink != null )
 					sublinkContent	=	ProcessSubLink( url.SubLink, content );
 
@@ -816,13 +817,13 @@ namespace Talrevan.SearchEngine.Core
 
 				try
 				{
-					// <br> and <p> are turned into line breaks before the tag stripping below
+					// <br>, <br /> and <p> are turned into line breaks before the tag stripping below
 					// would remove them.
 					destString			=	destString.
 												Replace("\r", ""  ).
 												Replace("\n", ""  ).
 												Replace("<br>","\r\n").
-												Replace("<br />","").
+												Replace("<br />","\r\n").
 												Replace("<p>","\r\n\r\n").
 												Replace("\t", " " ).Trim();
 

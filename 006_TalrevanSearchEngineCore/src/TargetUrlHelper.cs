@@ -183,10 +183,10 @@ namespace Talrevan.SearchEngine.Core
 					{
 						// Ends when every group, by position, repeats the previous page: Path is
 						// compared for GET, PostData otherwise. This means paging has stopped
-						// advancing.
+						// advancing. A page with fewer groups does not repeat the previous one.
 						TargetUrlGroup[]   newTargetUrlGroups	=	list.ToArray(typeof(TargetUrlGroup)) as TargetUrlGroup[];
-						isEnd				=	true;
-						for( int j = 0; j < targetUrlGroups.Length; j ++ )
+						isEnd				=	newTargetUrlGroups.Length >= targetUrlGroups.Length;
+						for( int j = 0; isEnd && j < targetUrlGroups.Length; j ++ )
 						{
 							if( targetUrlGroups[j].TargetUrls[0].Method == HttpMethod.GET )
 							{

@@ -241,13 +241,11 @@ namespace Talrevan.SearchEngine.Core
 				Match ma0 = re0.Match(htmlStr);
 				if(ma0.Success)
 				{
-					// Reads group 4, the commas, not the digits in group 3, so for
-					// content="5;url=x" it parses an empty string and throws, which GetPage
-					// catches and retries.
-					int sleepTime = int.Parse(ma0.Groups[4].Value);
-					// The loop posts the same URL and data again after the delay; it never follows
-					// the refresh target.
+					// Waits the delay in group 3 and returns the page; the same data is not posted
+					// again and the refresh target is not followed.
+					int sleepTime = int.Parse(ma0.Groups[3].Value);
 					Thread.Sleep(sleepTime*1000);
+					break;
 				}
 				else
 					break;
@@ -351,12 +349,13 @@ namespace Talrevan.SearchEngine.Core
 						}
 						catch
 						{
-							uri = new Uri(url);
-							// Relative targets are joined to the host root, not to the current
-							// path, and the scheme is always http.
-							url = @"http://" + uri.Host + @"/" + tempUrl;
+							// A relative target is joined to the current page's URL.
+							url = new Uri(new Uri(url), tempUrl).AbsoluteUri;
 						}
 					}
+					// A refresh that names no target gives this page.
+					else
+						break;
 				}
 				else
 					break;

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Threading;
+using System.Xml;
 using Xunit;
 
 using Talrevan.Business.Application.Entities;
@@ -69,7 +70,7 @@ namespace Talrevan.Tests
 			engine.Start();
 			Assert.True(finished.WaitOne(60000), "the search did not finish");
 
-			Assert.Equal(1, proxy.Requests("POST http://www.jobs.example/signin.asp token=abc&user=demo&password=secret"));
+			Assert.Equal(1, proxy.Requests("POST http://www.jobs.example/signin.asp token=abc&user=demo&password=se+cret"));
 			// Met on both result pages of 广东, fetched once.
 			Assert.Equal(1, proxy.Requests("GET http://www.jobs.example/company/1.htm"));
 			Assert.Equal(1, proxy.Requests("GET http://www.jobs.example/contact/1.htm"));
@@ -131,6 +132,57 @@ namespace Talrevan.Tests
 					names.Add(company.Split('|')[0]);
 			Assert.Equal(6, names.Count);
 			Assert.Equal(1, proxy.Requests("POST http://www.jobs.example/signin.asp"));
+		}
+
+		class ContentHelper : TargetPageHelper
+		{
+			public string Content(TargetUrlGroup group)
+			{
+				return PrepareContent(ref group);
+			}
+		}
+
+		[Fact]
+		public void ALinkKeepsItsOwnUrlsAndAGroupTakesEachSubLinkOnce()
+		{
+			XmlDocument document = new XmlDocument();
+			document.LoadXml("<link pageId='company'><expression>a</expression><urls><url>outer</url>"
+				+ "<link pageId='company'><expression>b</expression><urls><url>inner</url><postData>p=1</postData></urls></link></urls></link>");
+			Link link = new Link();
+			link.Load(document.DocumentElement);
+			Assert.Equal(1, link.LinkUrls.Count);
+			Assert.Equal("", link.LinkUrls[0].PostData);
+			Assert.Equal("inner", link.LinkUrls[0].SubLink.LinkUrls[0].Path);
+
+			// The first page has the contact sub page, the second none.
+			ContentHelper helper = new ContentHelper();
+			helper.SearchEngine = LoadEngine();
+			TargetUrlGroup group = new TargetUrlGroup();
+			group.PageId = "company";
+			foreach (string path in new string[] { "company/1.htm", "company/5.htm" })
+			{
+				TargetUrl url = new TargetUrl();
+				url.Path = "http://www.jobs.example/" + path;
+				group.TargetUrls.Add(url);
+			}
+			group.TargetUrls[0].SubLink = helper.SearchEngine.TargetWeb.CurrentQueryResult.Links[0].LinkUrls[0].SubLink;
+			Assert.Equal(1, helper.Content(group).Split(new string[] { "传真" }, StringSplitOptions.None).Length - 1);
+		}
+
+		[Fact]
+		public void AShorterResultPageGoesOnAndALostContinuedQueryEnds()
+		{
+			AbstractSearchEngine engine = LoadEngine();
+			engine.TargetUrlHelper.Parse("href='/company/1.htm' href='/company/2.htm'");
+			engine.TargetUrlHelper.Parse("href='/company/1.htm'");
+			Assert.False(engine.TargetUrlHelper.IsEnd);
+
+			engine.IsContinue = true;
+			bool ended = false;
+			Thread query = new Thread(delegate() { ended = !engine.QueryHelper.Query("area=sh"); });
+			query.IsBackground = true;
+			query.Start();
+			Assert.True(query.Join(10000) && ended, "the continued query did not end");
 		}
 
 		[Fact]

@@ -37,9 +37,10 @@ namespace Talrevan.SearchEngine.Core.Components
         
         protected virtual void OnAdded(EventArgs e)
         {
-            if (this.added != null)
+            EventHandler handler = this.added;
+            if (handler != null)
             {
-                this.added(this, e);
+                handler(this, e);
             }
         }
         
@@ -111,11 +112,15 @@ namespace Talrevan.SearchEngine.Core.Components
                 {
                     group = (TargetUrlGroup) Queue.Synchronized(this.queue).Dequeue();
                     // The first URL's hash code serves as its identity. Recording it here makes
-                    // later groups with the same hash get discarded.
-                    if (!VisitedTargetUrlQueue.SingletonInstance.Contains(group.TargetUrls[0].GetHashCode()))
+                    // later groups with the same hash get discarded. The check and the record are
+                    // one step, so two workers never take the same URL.
+                    lock (VisitedTargetUrlQueue.SingletonInstance)
                     {
-                        VisitedTargetUrlQueue.SingletonInstance.Add(group.TargetUrls[0].GetHashCode());
-                        break;
+                        if (!VisitedTargetUrlQueue.SingletonInstance.Contains(group.TargetUrls[0].GetHashCode()))
+                        {
+                            VisitedTargetUrlQueue.SingletonInstance.Add(group.TargetUrls[0].GetHashCode());
+                            break;
+                        }
                     }
                 }
             }

@@ -27,7 +27,8 @@ namespace Talrevan.SearchEngine.Core.Components
             this.pageId = node.Attributes["pageId"].InnerText;
             XmlNode node2 = ((XmlElement) node).GetElementsByTagName("expression")[0];
             this.expression = node2.InnerText;
-            XmlNodeList elementsByTagName = ((XmlElement) node).GetElementsByTagName("urls");
+            // Only the link's own urls; those of a nested link belong to that link.
+            XmlNodeList elementsByTagName = node.SelectNodes("urls");
             // Without urls elements, one LinkUrl is built from the first url descendant. That url
             // element is required, because reading its InnerText is not guarded.
             if (elementsByTagName.Count == 0)
@@ -96,7 +97,7 @@ namespace Talrevan.SearchEngine.Core.Components
                 url2.Path = node7.InnerText;
                 try
                 {
-                    XmlNode node8 = ((XmlElement) node6).GetElementsByTagName("postData")[0];
+                    XmlNode node8 = node6.SelectSingleNode("postData");
                     this.postData = node8.InnerText;
                     url2.PostData = this.postData;
                 }
@@ -105,7 +106,7 @@ namespace Talrevan.SearchEngine.Core.Components
                 }
                 try
                 {
-                    XmlNode node9 = ((XmlElement) node6).GetElementsByTagName("method")[0];
+                    XmlNode node9 = node6.SelectSingleNode("method");
                     this.method = (HttpMethod) Enum.Parse(typeof(HttpMethod), node9.InnerText, true);
                     url2.Method = this.method;
                 }
