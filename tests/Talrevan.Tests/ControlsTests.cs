@@ -1,9 +1,11 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 using Xunit;
 
 using Talrevan.Client.UI.Controls;
 using Talrevan.Client.UI.Controls.ListView;
+using Talrevan.Client.UI.Controls.Miscellaneous;
 
 namespace Talrevan.Tests
 {
@@ -47,6 +49,33 @@ namespace Talrevan.Tests
 			list.ClickHeader(3);
 			Assert.Equal("2006-03-01 2006-01-15 2005-12-31", list.Column(3));
 			Assert.Throws<NotImplementedException>(() => SmartListView.GetSmartListViewColumnHeader(typeof(bool)));
+		}
+
+		[Fact]
+		public void TheGradientBarDrawsAndMovesWithItsDefaults()
+		{
+			Form form = new Form();
+			PictureBoxGradient gradient = new PictureBoxGradient();
+			gradient.BeginInit();
+			gradient.Image = new Bitmap(200, 20);
+			form.Controls.Add(gradient);
+			form.Show();
+			try
+			{
+				gradient.EndInit();
+				gradient.Reset();
+				Assert.Equal(100, gradient.Position);
+				gradient.Start();
+				DateTime end = DateTime.Now.AddSeconds(5);
+				while (gradient.Position == 100 && DateTime.Now < end)
+					Application.DoEvents();
+				gradient.Stop();
+				Assert.NotEqual(100, gradient.Position);
+			}
+			finally
+			{
+				form.Dispose();
+			}
 		}
 
 		[Fact]

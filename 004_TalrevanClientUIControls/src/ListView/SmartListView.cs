@@ -74,6 +74,7 @@ namespace Talrevan.Client.UI.Controls.ListView
 				}
 
 			g.Dispose();
+			fmt.Dispose();
 
 			this.BeginUpdate();
 			for (int k = 0; k < colCount; k++)

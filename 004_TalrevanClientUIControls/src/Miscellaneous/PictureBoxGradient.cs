@@ -27,13 +27,20 @@ namespace Talrevan.Client.UI.Controls.Miscellaneous
 		private System.ComponentModel.Container components = null;
 
 		/// <summary>
-		/// The gradient colours default to white for the background and orange for the moving band.
+		/// The gradient colours default to white for the background and orange for the moving band;
+		/// step, speed, band width and bar height start at their declared default values.
 		/// </summary>
 		public PictureBoxGradient()
 		{
 			this.InitializeComponent();
 			color1_ = Color.White;
 			color2_ = Color.Orange;
+			stepSize_ = 5;
+			timer_.Interval = 20;
+			gradientSizeProcent_ = 30;
+			mainRect_.Height = 5;
+			// Ticks are raised on the control's thread, which also paints.
+			timer_.SynchronizingObject = this;
 
 			this.SetStyle(ControlStyles.DoubleBuffer, true);
 		}
@@ -242,11 +249,13 @@ namespace Talrevan.Client.UI.Controls.Miscellaneous
 			Brush brushLeft = new System.Drawing.Drawing2D.LinearGradientBrush(leftRect, color1_, color2_, 0, true);
 			Brush brushRight = new System.Drawing.Drawing2D.LinearGradientBrush(r7,color2_, color1_ , 0, true);
 
+			Brush background = new SolidBrush(color1_);
+
 			// Backgrounds are drawn first, then the ramps, so the gradients cover any overlap.
-			graphics_.FillRectangle(new SolidBrush(color1_), r4); // Left bg
+			graphics_.FillRectangle(background, r4); // Left bg
 			graphics_.FillRectangle(brush1, r1);	// Left gradient
 			graphics_.FillRectangle(brush2, r2);	// Right gradient
-			graphics_.FillRectangle(new SolidBrush(color1_), r5); // Right bg
+			graphics_.FillRectangle(background, r5); // Right bg
 
 			if (fillright)
 				graphics_.FillRectangle(brushRight, r7);
@@ -258,6 +267,7 @@ namespace Talrevan.Client.UI.Controls.Miscellaneous
 			brush2.Dispose();
 			brushLeft.Dispose();
 			brushRight.Dispose();
+			background.Dispose();
 		}
 
 		protected virtual void OnTick(object sender,	System.Timers.ElapsedEventArgs e)
