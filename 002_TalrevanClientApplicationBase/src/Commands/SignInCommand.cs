@@ -10,13 +10,14 @@ namespace Talrevan.Client.ApplicationBase.Commands
 		/// </summary>
 		public override bool Run()
 		{
-			Talrevan.Client.ApplicationBase.Gui.Dialogs.LoginForm LoginDialog = new Talrevan.Client.ApplicationBase.Gui.Dialogs.LoginForm();
-
-			if (LoginDialog.ShowDialog() == DialogResult.OK)
+			using (Talrevan.Client.ApplicationBase.Gui.Dialogs.LoginForm LoginDialog = new Talrevan.Client.ApplicationBase.Gui.Dialogs.LoginForm())
 			{
-				return true;
+				if (LoginDialog.ShowDialog() == DialogResult.OK)
+				{
+					return true;
+				}
+				return false;
 			}
-			return false;
 		}
 	}  
 }

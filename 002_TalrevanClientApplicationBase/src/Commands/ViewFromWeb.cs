@@ -62,6 +62,7 @@ namespace Talrevan.Client.ApplicationBase.Commands
 			Guid CompanyId = (Guid)Tag ;
 			companyDetailDialog.LoadCompany(CompanyId);
 			companyDetailDialog.Print();
+			companyDetailDialog.Dispose();
 			return true;
 		}
 	}
