@@ -82,10 +82,18 @@ namespace Talrevan.Business.Security
 		}
 
  
+		/// <summary>
+		/// The cache id of a caller: a hash of name, organization code and password, so a wrong
+		/// password is never served from the cache.
+		/// </summary>
+		private static string CredentialsCacheKey(CallerCredentials credentials)
+		{
+			return CryptoUtils.MD5HashString(credentials.Name + "_" + credentials.OrganizationCode + "_" + credentials.Password) + "_Principal";
+		}
+
 		public static IPrincipal GetPrincipal(CallerCredentials credentials)
 		{
-			//cache id, hash of name, organization code and password, so a wrong password is never served from the cache
-			string cacheUserKey =CryptoUtils.MD5HashString(credentials.Name + "_" + credentials.OrganizationCode + "_" + credentials.Password) + "_Principal";
+			string cacheUserKey = CredentialsCacheKey(credentials);
 
 			HttpContext context = HttpContext.Current;
 			IPrincipal principal ;
@@ -126,7 +134,7 @@ namespace Talrevan.Business.Security
 				
 				if(p!=null)
 					context.Cache.Remove(cacheUserKey);
-				context.Cache.Remove(CryptoUtils.MD5HashString(credentials.Name + "_" + credentials.OrganizationCode + "_" + credentials.Password) + "_Principal");
+				context.Cache.Remove(CredentialsCacheKey(credentials));
 			}
 
 			 
