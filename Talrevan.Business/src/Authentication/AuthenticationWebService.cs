@@ -29,7 +29,7 @@ namespace Talrevan.Business.Authentication
 			
 			if (urlSetting != null)
 			{
-				this.Url = urlSetting + "";
+				this.Url = urlSetting;
 			}
 			else
 			{

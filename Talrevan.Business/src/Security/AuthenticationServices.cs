@@ -56,9 +56,9 @@ namespace Talrevan.Business.Security
 		/// </summary>
 		/// <param name="name">Users's name</param>
 		/// <returns>Returns the IPrincipal created from the specified credentials</returns>
-		public static IPrincipal CreatePrincipalByName(string name, string organizeCode)
+		public static IPrincipal CreatePrincipalByName(string name, string organizationCode)
 		{
-			return AuthenticationCache.GetPrincipalByName(name, organizeCode);
+			return AuthenticationCache.GetPrincipalByName(name, organizationCode);
 		}
 
 		/// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using Talrevan.Business.Configuration.Exceptions;
 
 namespace Talrevan.Business.Configuration.Exceptions
 {
