@@ -30,7 +30,7 @@ namespace Talrevan.Client.ApplicationBase.Business
 			{	
 				// Fetches one page of m_pageSize rows and fills m_recordCounter through the out
 				// parameter.
-				Talrevan.Business.Application.Entities.CompanyData companyData = Talrevan.Business.ServiceInterfaces.Company.GetCompanys(Keyword,StartDate,EndDate,Category,Province,City,FromWeb,m_pageSize,currentPageIndex,out m_recordCounter);
+				CompanyData companyData = Company.GetCompanys(Keyword,StartDate,EndDate,Category,Province,City,FromWeb,m_pageSize,currentPageIndex,out m_recordCounter);
                  // Marks the loaded rows unchanged so they do not show as pending edits.
                  companyData.AcceptChanges();
 				return companyData ;
@@ -50,7 +50,7 @@ namespace Talrevan.Client.ApplicationBase.Business
         {
 			try
 			{	
-				Talrevan.Business.Application.Entities.CompanyData companyData = Talrevan.Business.ServiceInterfaces.Company.GetAllCompany(Keyword,StartDate,EndDate,Category,Province,City,FromWeb);
+				CompanyData companyData = Company.GetAllCompany(Keyword,StartDate,EndDate,Category,Province,City,FromWeb);
 				companyData.AcceptChanges();
 				return companyData ;
 			}
@@ -94,14 +94,14 @@ namespace Talrevan.Client.ApplicationBase.Business
 		}
 		public override System.Data.DataSet LoadData(Guid id)
         {
-			return Talrevan.Business.ServiceInterfaces.Company.GetCompanyById(id);
+			return Company.GetCompanyById(id);
 		}
 
         public override void Save(DataSet ds)
         {
             // ds must be a CompanyData. Any other DataSet fails the cast.
             CompanyData companyData = (CompanyData)ds ;
-            Talrevan.Business.ServiceInterfaces.Company.Update(companyData);
+            Company.Update(companyData);
         }
 
 	}

@@ -10,7 +10,7 @@ namespace Talrevan.Client.ApplicationBase.Commands
 	{
 		public override bool Run()
 		{
-			using(Talrevan.Client.ApplicationBase.Gui.Dialogs.AboutDialog aboutDialog = new Talrevan.Client.ApplicationBase.Gui.Dialogs.AboutDialog())
+			using(AboutDialog aboutDialog = new AboutDialog())
 			{
 			
 				// Shown modal with no owner form. It is disposed when it closes.

@@ -14,9 +14,9 @@ namespace Talrevan.Client.ApplicationBase.Commands
 		{
 			// Modal over the workbench. The using block disposes the dialog once it closes,
 			// whatever the result.
-			using(Talrevan.Client.ApplicationBase.Gui.Dialogs.ChangePasswordDialog changePasswordDialog = new Talrevan.Client.ApplicationBase.Gui.Dialogs.ChangePasswordDialog())
+			using(ChangePasswordDialog changePasswordDialog = new ChangePasswordDialog())
 			{
-				changePasswordDialog.ShowDialog((Form)(Talrevan.Client.Base.Gui.WorkbenchSingleton.Workbench));
+				changePasswordDialog.ShowDialog((Form)WorkbenchSingleton.Workbench);
 			}
 			return true;
 		}

@@ -9,13 +9,13 @@ namespace Talrevan.Client.ApplicationBase.Commands {
 	{
 		public override bool Run()
 		{
-			Guid CompanyId = (Guid)Tag ;
-			Talrevan.Business.ServiceInterfaces.Company.DeleteCompanyById(CompanyId);
+			Guid companyId = (Guid)Tag ;
+			Company.DeleteCompanyById(companyId);
             // Reloads only when the command came from the main workbench window and its active
             // view supports IRefresh. Other forms are left alone.
-            if (((System.Windows.Forms.Control)this.Owner).FindForm() == Talrevan.Client.Base.Gui.WorkbenchSingleton.Workbench && Talrevan.Client.Base.Gui.WorkbenchSingleton.Workbench.ActiveWorkbenchWindow.ViewContent is IRefresh)
+            if (((System.Windows.Forms.Control)this.Owner).FindForm() == WorkbenchSingleton.Workbench && WorkbenchSingleton.Workbench.ActiveWorkbenchWindow.ViewContent is IRefresh)
             {
-                ((IRefresh)(Talrevan.Client.Base.Gui.WorkbenchSingleton.Workbench.ActiveWorkbenchWindow.ViewContent)).Reload();
+                ((IRefresh)(WorkbenchSingleton.Workbench.ActiveWorkbenchWindow.ViewContent)).Reload();
             }
 			return true;
 		}

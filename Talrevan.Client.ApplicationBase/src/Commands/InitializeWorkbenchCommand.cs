@@ -5,6 +5,7 @@ using Talrevan.Client.ApplicationBase.Gui.Dialogs;
 using Talrevan.Client.Base.Gui;
 using Talrevan.Client.Core.AddIns.Codons;
 using Talrevan.Client.Core.Properties;
+using Talrevan.Client.Core.Services;
 using Talrevan.Client.GuiBase.Gui;
 using Talrevan.Client.Win32;
 
@@ -23,14 +24,13 @@ namespace Talrevan.Client.ApplicationBase.Commands
 		{
             // The workbench becomes the singleton before its workspace is initialized. The saved
             // layout is applied before CreateWorkspace runs.
-            Talrevan.Client.GuiBase.Gui.DefaultWorkbench workbench = new Talrevan.Client.GuiBase.Gui.DefaultWorkbench();
-            Talrevan.Client.Base.Gui.WorkbenchSingleton.Workbench = workbench;
+            DefaultWorkbench workbench = new DefaultWorkbench();
+            WorkbenchSingleton.Workbench = workbench;
 			workbench.InitializeWorkspace();
-            // The property service must be a DefaultProperties, or the cast below throws.
-            Talrevan.Client.Core.Services.PropertyService propertyService = (Talrevan.Client.Core.Services.PropertyService)Talrevan.Client.Core.Services.ServiceManager.Services.GetService(typeof(Talrevan.Client.Core.Services.PropertyService));
+            PropertyService propertyService = (PropertyService)ServiceManager.Services.GetService(typeof(PropertyService));
 			// Reads the layout that StartWorkbenchCommand stores under the same key on exit. A new
 			// WorkbenchMemento is the default on first start.
-			workbench.SetMemento((IXmlConvertable)((DefaultProperties)propertyService).GetProperty(workbenchMemento, new WorkbenchMemento()));
+			workbench.SetMemento((IXmlConvertable)propertyService.GetProperty(workbenchMemento, new WorkbenchMemento()));
 
 			WorkbenchSingleton.CreateWorkspace();
 			return true;
@@ -38,9 +38,9 @@ namespace Talrevan.Client.ApplicationBase.Commands
 
 		private bool Login()
 		{
-			LoginForm LoginDialog = new LoginForm();
+			LoginForm loginDialog = new LoginForm();
 
-			if (LoginDialog.ShowDialog() == DialogResult.OK)
+			if (loginDialog.ShowDialog() == DialogResult.OK)
 			{
 				return true;
 			}

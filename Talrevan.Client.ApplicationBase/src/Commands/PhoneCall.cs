@@ -3,6 +3,7 @@ using System.Windows.Forms;
 
 using Talrevan.Business.Application.Entities;
 using Talrevan.Business.ServiceInterfaces;
+using Talrevan.Client.ApplicationBase.Gui;
 using Talrevan.Client.ApplicationBase.Gui.Dialogs;
 using Talrevan.Client.ApplicationBase.View.Content;
 using Talrevan.Client.Base.Gui;
@@ -15,15 +16,15 @@ namespace Talrevan.Client.ApplicationBase.Commands {
 	{
 		public override bool Run()
 		{
-			using(Talrevan.Client.ApplicationBase.Gui.PhoneCallDialog aboutDialog = new Talrevan.Client.ApplicationBase.Gui.PhoneCallDialog())
+			using(PhoneCallDialog phoneCallDialog = new PhoneCallDialog())
 			{
-				Guid CompanyId = (Guid)Tag ;
-				CompanyData companyData = Talrevan.Business.ServiceInterfaces.Company.GetCompanyById(CompanyId);
+				Guid companyId = (Guid)Tag ;
+				CompanyData companyData = Company.GetCompanyById(companyId);
 				string phonestring = companyData.Companys[0].Phone ?? string.Empty ;
 				// Dashes and spaces are stripped, so "010-1234 5678" becomes "01012345678". A
 				// company without a phone gets an empty number.
-				aboutDialog.phone = phonestring.Replace("-","").Replace(" ","") ;
-				aboutDialog.ShowDialog((Form)(Talrevan.Client.Base.Gui.WorkbenchSingleton.Workbench));
+				phoneCallDialog.phone = phonestring.Replace("-","").Replace(" ","") ;
+				phoneCallDialog.ShowDialog((Form)WorkbenchSingleton.Workbench);
 			}
 			
 			return true;

@@ -57,9 +57,9 @@ namespace Talrevan.Client.ApplicationBase.Commands {
         public override bool Run()
         {
             // Modal over the workbench. The using block disposes the dialog when it closes.
-            using(Talrevan.Client.ApplicationBase.Gui.Dialogs.FileUniqueRowProcessDialog FileUniqueRowProcessDialog = new Talrevan.Client.ApplicationBase.Gui.Dialogs.FileUniqueRowProcessDialog())
+            using(FileUniqueRowProcessDialog fileUniqueRowProcessDialog = new FileUniqueRowProcessDialog())
             {
-                FileUniqueRowProcessDialog.ShowDialog((Form)(Talrevan.Client.Base.Gui.WorkbenchSingleton.Workbench));
+                fileUniqueRowProcessDialog.ShowDialog((Form)WorkbenchSingleton.Workbench);
             }
  
             return true;

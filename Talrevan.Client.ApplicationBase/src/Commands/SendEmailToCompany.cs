@@ -1,6 +1,8 @@
 using System;
 using System.Windows.Forms;
 
+using Talrevan.Business.Application.Entities;
+using Talrevan.Business.ServiceInterfaces;
 using Talrevan.Client.ApplicationBase.Gui.Dialogs;
 using Talrevan.Client.ApplicationBase.View.Content;
 using Talrevan.Client.Core.AddIns.Codons;
@@ -10,8 +12,8 @@ namespace Talrevan.Client.ApplicationBase.Commands {
 	{
 		public override bool Run()
 		{
-			Guid CompanyId = (Guid)Tag ;
-			Talrevan.Business.Application.Entities.CompanyData companyData = Talrevan.Business.ServiceInterfaces.Company.GetCompanyById(CompanyId);
+			Guid companyId = (Guid)Tag ;
+			CompanyData companyData = Company.GetCompanyById(companyId);
 			ShellExecute shell = new ShellExecute();
 			shell.Path="mailto:" + companyData.Companys[0].EmailAddress;
 

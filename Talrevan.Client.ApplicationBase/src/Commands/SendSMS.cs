@@ -15,15 +15,15 @@ namespace Talrevan.Client.ApplicationBase.Commands
 	{
 		public override bool Run()
 		{
-			using(Talrevan.Client.ApplicationBase.Gui.Dialogs.SMSDialog aboutDialog = new Talrevan.Client.ApplicationBase.Gui.Dialogs.SMSDialog())
+			using(SMSDialog smsDialog = new SMSDialog())
 			{
-				Guid CompanyId = (Guid)Tag ;
-				CompanyData companyData = Talrevan.Business.ServiceInterfaces.Company.GetCompanyById(CompanyId);
+				Guid companyId = (Guid)Tag ;
+				CompanyData companyData = Company.GetCompanyById(companyId);
 				string phonestring = companyData.Companys[0].MobilePhone ?? string.Empty ;
 				// Dashes and spaces are stripped, so "138-1234 5678" becomes "13812345678". A
 				// company without a mobile number gets an empty one.
-				aboutDialog.phone = phonestring.Replace("-","").Replace(" ","") ;
-				aboutDialog.ShowDialog((Form)(Talrevan.Client.Base.Gui.WorkbenchSingleton.Workbench));
+				smsDialog.phone = phonestring.Replace("-","").Replace(" ","") ;
+				smsDialog.ShowDialog((Form)WorkbenchSingleton.Workbench);
 			}
 			
 			return true;

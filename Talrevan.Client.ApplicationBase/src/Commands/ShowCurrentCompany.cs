@@ -16,8 +16,8 @@ namespace Talrevan.Client.ApplicationBase.Commands {
 			// dialog is modeless.
 			CompanyDetailDialog companyDetailDialog = new CompanyDetailDialog();
 			companyDetailDialog.Owner = ((Control)this.Owner).FindForm();
-			Guid CompanyId = (Guid)Tag ;
-			companyDetailDialog.LoadCompany(CompanyId);
+			Guid companyId = (Guid)Tag ;
+			companyDetailDialog.LoadCompany(companyId);
 			
 			companyDetailDialog.Show();
 			return true;

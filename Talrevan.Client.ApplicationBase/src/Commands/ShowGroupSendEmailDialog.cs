@@ -12,7 +12,7 @@ namespace Talrevan.Client.ApplicationBase.Commands
 		{
 			// Takes the shared Instance and shows it modeless, owned by the workbench.
 			GroupSendEmailDialog groupSendEmailDialog = GroupSendEmailDialog.Instance;
-			groupSendEmailDialog.Owner = (Form)(Talrevan.Client.Base.Gui.WorkbenchSingleton.Workbench);
+			groupSendEmailDialog.Owner = (Form)WorkbenchSingleton.Workbench;
 			groupSendEmailDialog.Show();
 			return true;
 		}

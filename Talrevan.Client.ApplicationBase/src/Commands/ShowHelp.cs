@@ -19,7 +19,7 @@ namespace Talrevan.Client.ApplicationBase.Commands
 			if (fileUtilityService.TestFileExists(helpFileName))
 			{
 				
-				Help.ShowHelp((Form)(Talrevan.Client.Base.Gui.WorkbenchSingleton.Workbench),helpFileName,HelpNavigator.TableOfContents);
+				Help.ShowHelp((Form)WorkbenchSingleton.Workbench,helpFileName,HelpNavigator.TableOfContents);
 			}
 			return true;
 		}

@@ -9,7 +9,7 @@ namespace Talrevan.Client.ApplicationBase.Commands
 		public override bool Run()
 		{
 			// Offline users cannot open the search view. False means nothing was shown.
-			if (Talrevan.Business.Security.UserSettings.Instance.IsOnline)
+			if (UserSettings.Instance.IsOnline)
 			{
 				SearchWorkbenchWindowContent.Content.ShowWorkbenchWindow();
 				return true;

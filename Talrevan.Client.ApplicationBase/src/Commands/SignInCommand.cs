@@ -10,9 +10,9 @@ namespace Talrevan.Client.ApplicationBase.Commands
 		/// </summary>
 		public override bool Run()
 		{
-			using (Talrevan.Client.ApplicationBase.Gui.Dialogs.LoginForm LoginDialog = new Talrevan.Client.ApplicationBase.Gui.Dialogs.LoginForm())
+			using (LoginForm loginDialog = new LoginForm())
 			{
-				if (LoginDialog.ShowDialog() == DialogResult.OK)
+				if (loginDialog.ShowDialog() == DialogResult.OK)
 				{
 					return true;
 				}

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Talrevan.Business.Security;
 using Talrevan.Client.ApplicationBase.Gui.Dialogs;
 using Talrevan.Client.ApplicationBase.View.Content;
+using Talrevan.Client.Base.Gui;
 using Talrevan.Client.Core.AddIns.Codons;
 using Talrevan.Client.Core.Properties;
 using Talrevan.Client.Core.Services;
@@ -16,7 +17,7 @@ namespace Talrevan.Client.ApplicationBase.Commands {
 		/// <summary>
 		/// Resolved when the command is constructed, not when it runs.
 		/// </summary>
-		PropertyService propertyService = (PropertyService)Talrevan.Client.Core.Services.ServiceManager.Services.GetService(typeof(PropertyService));
+		PropertyService propertyService = (PropertyService)ServiceManager.Services.GetService(typeof(PropertyService));
 
 		public StartWorkbenchCommand()
 		{
@@ -24,7 +25,7 @@ namespace Talrevan.Client.ApplicationBase.Commands {
 
 		public override bool Run() {
 
-			Form form = (Form)Talrevan.Client.Base.Gui.WorkbenchSingleton.Workbench;
+			Form form = (Form)WorkbenchSingleton.Workbench;
 			form.WindowState = FormWindowState.Maximized;
 		
 			try
@@ -43,13 +44,13 @@ namespace Talrevan.Client.ApplicationBase.Commands {
 			System.Windows.Forms.Application.Run(form);
 
 			// Runs only after the message loop ends, keeping the final layout for the next start.
-			propertyService.SetProperty(workbenchMemento, Talrevan.Client.Base.Gui.WorkbenchSingleton.Workbench.CreateMemento());
+			propertyService.SetProperty(workbenchMemento, WorkbenchSingleton.Workbench.CreateMemento());
 			return true;
 		}
 
 		private void SetUserInfoStatus()
         {
-			DefaultStatusBarService service = (DefaultStatusBarService)Talrevan.Client.Core.Services.ServiceManager.Services.GetService(typeof(DefaultStatusBarService));
+			DefaultStatusBarService service = (DefaultStatusBarService)ServiceManager.Services.GetService(typeof(DefaultStatusBarService));
                 
 			// Needs a signed-in user with at least one entry in Users, or index 0 throws.
 			service.SetUserInfo("登录用户:" + UserSettings.Instance.AuthenticationUser.Users[0].FullName);
@@ -57,7 +58,7 @@ namespace Talrevan.Client.ApplicationBase.Commands {
 
 		private void SetOnlineStatus()
         {
-			DefaultStatusBarService service = (DefaultStatusBarService)Talrevan.Client.Core.Services.ServiceManager.Services.GetService(typeof(DefaultStatusBarService));
+			DefaultStatusBarService service = (DefaultStatusBarService)ServiceManager.Services.GetService(typeof(DefaultStatusBarService));
 			service.SetOfflineStatus(!UserSettings.Instance.IsOnline);
 		}
 	}

@@ -1,9 +1,12 @@
 using System;
 using System.Windows.Forms;
 
+using Talrevan.Business.Application.Entities;
+using Talrevan.Business.ServiceInterfaces;
 using Talrevan.Client.ApplicationBase.Gui.Dialogs;
 using Talrevan.Client.ApplicationBase.View.Content;
 using Talrevan.Client.Core.AddIns.Codons;
+using Talrevan.Client.Shell;
 
 
 
@@ -15,9 +18,9 @@ namespace Talrevan.Client.ApplicationBase.Commands
 		{
 			// The lookup must return at least one company, or index 0 throws. The web address goes
 			// to the shell unchanged.
-			Guid CompanyId = (Guid)Tag ;
-			Talrevan.Business.Application.Entities.CompanyData companyData = Talrevan.Business.ServiceInterfaces.Company.GetCompanyById(CompanyId);
-			Talrevan.Client.Shell.ShellExecute shell = new Talrevan.Client.Shell.ShellExecute();
+			Guid companyId = (Guid)Tag ;
+			CompanyData companyData = Company.GetCompanyById(companyId);
+			ShellExecute shell = new ShellExecute();
 			shell.Path=companyData.Companys[0].Web ;
 
 			shell.Execute();

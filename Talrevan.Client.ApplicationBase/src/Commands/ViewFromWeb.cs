@@ -59,8 +59,8 @@ namespace Talrevan.Client.ApplicationBase.Commands
 			properties.SetProperty ("Talrevan.Client.ApplicationBase.PrinterCounter",countvalue);
 			CompanyDetailDialog companyDetailDialog = new CompanyDetailDialog();
 			companyDetailDialog.Owner = ((Control)Owner).FindForm();
-			Guid CompanyId = (Guid)Tag ;
-			companyDetailDialog.LoadCompany(CompanyId);
+			Guid companyId = (Guid)Tag ;
+			companyDetailDialog.LoadCompany(companyId);
 			companyDetailDialog.Print();
 			companyDetailDialog.Dispose();
 			return true;
@@ -82,8 +82,8 @@ namespace Talrevan.Client.ApplicationBase.Commands
 			properties.SetProperty ("Talrevan.Client.ApplicationBase.PrinterCounter",countvalue);
 			CompanyDetailDialog companyDetailDialog = new CompanyDetailDialog();
 			companyDetailDialog.Owner = ((Control)Owner).FindForm();
-			Guid CompanyId = (Guid)Tag ;
-			companyDetailDialog.LoadCompany(CompanyId);
+			Guid companyId = (Guid)Tag ;
+			companyDetailDialog.LoadCompany(companyId);
 			// The dialog is shown before the preview opens.
 			companyDetailDialog.Show();
 			companyDetailDialog.PrintPreview();

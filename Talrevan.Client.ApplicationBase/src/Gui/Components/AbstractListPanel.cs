@@ -35,7 +35,7 @@ namespace Talrevan.Client.ApplicationBase.Gui.Components
 		public AbstractListPanel()
 		{
 			// 该调用是 Windows.Forms 窗体设计器所必需的。
-			InitializeComponent2();
+			InitializeComponent();
 		}
 		#region 公有属性
 		/// <summary>
@@ -52,7 +52,7 @@ namespace Talrevan.Client.ApplicationBase.Gui.Components
 
 		#endregion
 		#region 内部方法
-		private void InitializeComponent2()
+		private void InitializeComponent()
 		{
 			this.doubleLine = new Talrevan.Client.UI.Controls.Miscellaneous.DoubleLine();
 			this.recordNavCtrl = new Talrevan.Client.UI.Controls.RecordNavCtrl();

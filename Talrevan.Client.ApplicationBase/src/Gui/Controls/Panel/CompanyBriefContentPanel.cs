@@ -27,11 +27,11 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
 		}
 		protected override void EditCurrentItem ()
 		{
-			using(CompanyEditDialog Menudlg = new CompanyEditDialog())
+			using(CompanyEditDialog companyEditDialog = new CompanyEditDialog())
 			{
-				Menudlg.LoadData (m_subject.CurrentItemId);
+				companyEditDialog.LoadData (m_subject.CurrentItemId);
 				// The dialog is modal and is disposed once it closes.
-				Menudlg.ShowDialog (WorkbenchSingleton.Workbench as IWin32Window);
+				companyEditDialog.ShowDialog (WorkbenchSingleton.Workbench as IWin32Window);
 			}
 		}
 	}
