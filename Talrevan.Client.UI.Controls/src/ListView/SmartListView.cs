@@ -33,15 +33,15 @@ namespace Talrevan.Client.UI.Controls.ListView
 
 			// The measurement loop indexes SubItems[j] for every column, so each item needs as
 			// many subitems as there are columns.
-			int Items = this.Items.Count;
+			int itemCount = this.Items.Count;
 			int colCount = this.Columns.Count;
 			Graphics g = Graphics.FromHwnd(this.Handle);
 			StringFormat fmt = new StringFormat(StringFormat.GenericDefault);
 			float[] maxwidth = new float[colCount];
-			int ImageWidth = 0;
+			int imageWidth = 0;
 
 			if (this.SmallImageList != null)
-				ImageWidth = this.SmallImageList.ImageSize.Width;
+				imageWidth = this.SmallImageList.ImageSize.Width;
 
 			// First the Column header texts
 			for (int header = 0; header < colCount; header++)
@@ -53,21 +53,21 @@ namespace Talrevan.Client.UI.Controls.ListView
 				// The image width is added to every header, not only the first, so each header
 				// leaves room for a subitem image.
 				if (sizef.Width > maxwidth[header])
-					maxwidth[header] = sizef.Width + ImageWidth;
+					maxwidth[header] = sizef.Width + imageWidth;
 			}
 
 			// Second the content
-			for (int i = 0; i < Items; i++)
+			for (int i = 0; i < itemCount; i++)
 				for (int j = 0; j < colCount; j++)
 				{
-					sizef = g.MeasureString(this.Items[i].SubItems[j].Text.ToString(), this.Font, 300, fmt);
+					sizef = g.MeasureString(this.Items[i].SubItems[j].Text, this.Font, 300, fmt);
 					
 					// Compensate for image
 					if (this.CheckBoxes && j == 0)
 						sizef.Width+=24;
 
 					if (this.SmallImageList != null && j == 0)
-						sizef.Width+=ImageWidth;
+						sizef.Width+=imageWidth;
 
 					if (sizef.Width > maxwidth[j])
 						maxwidth[j] = sizef.Width;
