@@ -18,4 +18,8 @@ namespace Talrevan.SearchEngine.Core
 	/// Finished Event Handler 抓取完成事件委托
 	/// </summary>
 	public delegate void FinishedEventHandler(object sender, FinishedEventArgs e);
+	/// <summary>
+	/// BeforeSend Event Handler 发送抓取数据委托
+	/// </summary>
+	public delegate void QueryEventHandler(object sender, QueryEventArgs e);
 }

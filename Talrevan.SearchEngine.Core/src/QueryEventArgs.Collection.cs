@@ -4,11 +4,6 @@ using System.Collections.Specialized;
 namespace Talrevan.SearchEngine.Core
 {
 	/// <summary>
-	/// BeforeSend Event Handler 发送抓取数据委托
-	/// </summary>
-	public delegate void QueryEventHandler(object sender, QueryEventArgs e);
-
-	/// <summary>
 	/// QueryEventArgs 发送数据的事件参数信息
 	/// </summary>
 	public partial class QueryEventArgs : System.EventArgs
