@@ -10,8 +10,8 @@ namespace Talrevan.SearchEngine._51Job
         {
             // Location comes from the current query's selected options, not the page; only the
             // first company record is filled.
-            company.Companys[0].Province = this.SearchEngine.TargetWeb.CurrentQueryCondition.Paramters["province"].SelectedOption.Text;
-            company.Companys[0].City = this.SearchEngine.TargetWeb.CurrentQueryCondition.Paramters["jobarea"].SelectedOption.Text;
+            company.Companys[0].Province = this.SearchEngine.TargetWeb.CurrentQueryCondition.Parameters["province"].SelectedOption.Text;
+            company.Companys[0].City = this.SearchEngine.TargetWeb.CurrentQueryCondition.Parameters["jobarea"].SelectedOption.Text;
         }
 
 
@@ -19,7 +19,7 @@ namespace Talrevan.SearchEngine._51Job
         {
             // Base processing runs first, so the query's industry type replaces whatever it set.
             base.CompanyDataProcess();
-            company.Companys[0].IndustryType = this.SearchEngine.TargetWeb.CurrentQueryCondition.Paramters["industrytype"].SelectedOption.Text;
+            company.Companys[0].IndustryType = this.SearchEngine.TargetWeb.CurrentQueryCondition.Parameters["industrytype"].SelectedOption.Text;
         }
     }
 }

@@ -30,7 +30,7 @@ namespace Talrevan.SearchEngine.GlobalSources
             string targetSite = base.SearchEngine.TargetWeb.CurrentQueryCondition.Action;
 
             //个性:未找到下一页按钮,猜测下一页地址
-            string secondClass = base.SearchEngine.TargetWeb.CurrentQueryCondition.Paramters["SecondClass"].SelectedOption.Value;
+            string secondClass = base.SearchEngine.TargetWeb.CurrentQueryCondition.Parameters["SecondClass"].SelectedOption.Value;
 
             //计算分页
             int iPage = (currentPageIndex - 1) * 20;

@@ -21,7 +21,7 @@ namespace Talrevan.SearchEngine.GlobalSources
             string url = base.SearchEngine.TargetWeb.CurrentQueryCondition.Action;
 
             // The sub-category option value is a relative path appended to the action address.
-            string secondClass = base.SearchEngine.TargetWeb.CurrentQueryCondition.Paramters["SecondClass"].SelectedOption.Value;
+            string secondClass = base.SearchEngine.TargetWeb.CurrentQueryCondition.Parameters["SecondClass"].SelectedOption.Value;
 
             // The first query has no page offset; later pages get theirs from
             // NavigateHelper.PrepareUrl.

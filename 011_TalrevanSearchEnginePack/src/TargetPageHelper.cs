@@ -51,8 +51,8 @@ namespace Talrevan.SearchEngine.Pack
         /// </summary>
         protected override void ProcessArea()
         {
-            company.Companys[0].Province = this.SearchEngine.TargetWeb.CurrentQueryCondition.Paramters["Province"].SelectedOption.Text;
-            company.Companys[0].City = this.SearchEngine.TargetWeb.CurrentQueryCondition.Paramters["City"].SelectedOption.Text;
+            company.Companys[0].Province = this.SearchEngine.TargetWeb.CurrentQueryCondition.Parameters["Province"].SelectedOption.Text;
+            company.Companys[0].City = this.SearchEngine.TargetWeb.CurrentQueryCondition.Parameters["City"].SelectedOption.Text;
 
         }
     }

@@ -60,7 +60,7 @@ namespace Talrevan.SearchEngine.Core
 			panel.FlowDirection = FlowDirection.TopDown;
 			panel.WrapContents = false;
 			panel.AutoScroll = true;
-			foreach (Parameter parameter in SearchEngine.TargetWeb.CurrentQueryCondition.Paramters)
+			foreach (Parameter parameter in SearchEngine.TargetWeb.CurrentQueryCondition.Parameters)
 			{
 				if (parameter.Label.Length == 0 || parameter.Options.Count == 0)
 					continue;

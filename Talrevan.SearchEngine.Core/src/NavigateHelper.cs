@@ -236,7 +236,7 @@ namespace Talrevan.SearchEngine.Core
 			string action = this.SearchEngine.TargetWeb.CurrentQueryResult.Navigate.Action;
 			if (action.IndexOf("<%=")>=0)
 			{
-				foreach (Parameter parameter in searchEngine.TargetWeb.CurrentQueryCondition.Paramters)
+				foreach (Parameter parameter in searchEngine.TargetWeb.CurrentQueryCondition.Parameters)
 				{
 					if (parameter.Encoding.Length==0)
 					{
@@ -354,14 +354,14 @@ namespace Talrevan.SearchEngine.Core
 				// otherwise by the name in Equal, and is left empty when neither is present.
 				if (parameter.Value.Trim().Length==0)
 				{
-					if (this.SearchEngine.TargetWeb.CurrentQueryCondition.Paramters.Contains(parameter.Name))
+					if (this.SearchEngine.TargetWeb.CurrentQueryCondition.Parameters.Contains(parameter.Name))
 					{
 						try
 						{
-							if (this.SearchEngine.TargetWeb.CurrentQueryCondition.Paramters[parameter.Name].Value!=null)
-								nvc.Set(parameter.Name,HttpUtility.UrlEncode(this.SearchEngine.TargetWeb.CurrentQueryCondition.Paramters[parameter.Name].Value,encode));
+							if (this.SearchEngine.TargetWeb.CurrentQueryCondition.Parameters[parameter.Name].Value!=null)
+								nvc.Set(parameter.Name,HttpUtility.UrlEncode(this.SearchEngine.TargetWeb.CurrentQueryCondition.Parameters[parameter.Name].Value,encode));
 							else
-								nvc.Set(parameter.Name,HttpUtility.UrlEncode(this.SearchEngine.TargetWeb.CurrentQueryCondition.Paramters[parameter.Name].SelectedOption.Value,encode));
+								nvc.Set(parameter.Name,HttpUtility.UrlEncode(this.SearchEngine.TargetWeb.CurrentQueryCondition.Parameters[parameter.Name].SelectedOption.Value,encode));
 							
 							
 						}
@@ -372,14 +372,14 @@ namespace Talrevan.SearchEngine.Core
 							nvc.Set(parameter.Name,parameter.Name);
 						}
 					}
-					else if (this.SearchEngine.TargetWeb.CurrentQueryCondition.Paramters.Contains(parameter.Equal))
+					else if (this.SearchEngine.TargetWeb.CurrentQueryCondition.Parameters.Contains(parameter.Equal))
 					{
 						try
 						{
-							if (this.SearchEngine.TargetWeb.CurrentQueryCondition.Paramters[parameter.Equal].Value!=null)
-								nvc.Set(parameter.Name,HttpUtility.UrlEncode(this.SearchEngine.TargetWeb.CurrentQueryCondition.Paramters[parameter.Equal].Value,encode));
+							if (this.SearchEngine.TargetWeb.CurrentQueryCondition.Parameters[parameter.Equal].Value!=null)
+								nvc.Set(parameter.Name,HttpUtility.UrlEncode(this.SearchEngine.TargetWeb.CurrentQueryCondition.Parameters[parameter.Equal].Value,encode));
 							else
-								nvc.Set(parameter.Name,HttpUtility.UrlEncode(this.SearchEngine.TargetWeb.CurrentQueryCondition.Paramters[parameter.Equal].SelectedOption.Value,encode));
+								nvc.Set(parameter.Name,HttpUtility.UrlEncode(this.SearchEngine.TargetWeb.CurrentQueryCondition.Parameters[parameter.Equal].SelectedOption.Value,encode));
 						}
 						catch
 						{

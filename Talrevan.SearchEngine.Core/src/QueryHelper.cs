@@ -95,7 +95,7 @@ namespace Talrevan.SearchEngine.Core
 		protected virtual string PrepareQueryAction(string queryParameter)
 		{			
 			string action = this.SearchEngine.TargetWeb.CurrentQueryCondition.Action;
-			foreach (Parameter parameter in searchEngine.TargetWeb.CurrentQueryCondition.Paramters)
+			foreach (Parameter parameter in searchEngine.TargetWeb.CurrentQueryCondition.Parameters)
 			{
 				try
 				{

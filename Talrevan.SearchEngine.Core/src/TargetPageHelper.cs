@@ -93,9 +93,8 @@ namespace Talrevan.SearchEngine.Core
 							if( company.Companys.Count > 0 )
 								return company;
 						}
-						catch( Exception ex )
+						catch( Exception )
 						{
-							string  k	=	ex.Message;
 						}
 					}
 				}
@@ -119,9 +118,8 @@ namespace Talrevan.SearchEngine.Core
 				// filter
 				Filter();
 			}
-			catch( Exception ex )
+			catch( Exception )
 			{
-				string  m	=	ex.Message;
 			}
 
 			return company;
@@ -175,9 +173,9 @@ namespace Talrevan.SearchEngine.Core
 			// substituted.
 			Regex		regex	=	new Regex( exp, RegexOptions.IgnoreCase | RegexOptions.Multiline );
 			Match		match	=	regex.Match( sourceContent );
-			string[]	paramters	=	new string[match.Groups.Count - 1];
+			string[]	parameters	=	new string[match.Groups.Count - 1];
 			for( int j = 1; j < match.Groups.Count; j ++ )
-				paramters[j-1]	=	match.Groups[j].Value;
+				parameters[j-1]	=	match.Groups[j].Value;
 
 			// 构造Url对象
 			TargetUrlGroup  urlGroup;
@@ -200,12 +198,12 @@ namespace Talrevan.SearchEngine.Core
 				if( url.FormName.Length > 0 )
 					this.GetPostData( sourceContent, url );
 				
-				for( int j = 0; j < paramters.Length; j ++ )
+				for( int j = 0; j < parameters.Length; j ++ )
 				{
 					// Parameters are URL-encoded with the system default code page, not the page
 					// encoding.
-					url.Path		=	url.Path.Replace( "<%=" + j.ToString() + "%>", HttpUtility.UrlEncode( paramters[j], Encoding.Default ) );
-					url.PostData	=	url.PostData.Replace( "<%=" + j.ToString() + "%>", HttpUtility.UrlEncode( paramters[j], Encoding.Default ) );
+					url.Path		=	url.Path.Replace( "<%=" + j.ToString() + "%>", HttpUtility.UrlEncode( parameters[j], Encoding.Default ) );
+					url.PostData	=	url.PostData.Replace( "<%=" + j.ToString() + "%>", HttpUtility.UrlEncode( parameters[j], Encoding.Default ) );
 				}
 
 				url.Method		=	targetUrl.Method;
@@ -755,11 +753,11 @@ namespace Talrevan.SearchEngine.Core
 						if( field.Equal.IndexOf("%=") > 0 )
 						{
 							string  paramName			=	field.Equal.Replace("<%=","").Replace("%>","");
-							if( searchEngine.TargetWeb.CurrentQueryCondition.Paramters.Contains( paramName ) )
-								if( searchEngine.TargetWeb.CurrentQueryCondition.Paramters[paramName].SelectedOption != null )
-									row[field.Name]				=	searchEngine.TargetWeb.CurrentQueryCondition.Paramters[paramName].SelectedOption.Text;
+							if( searchEngine.TargetWeb.CurrentQueryCondition.Parameters.Contains( paramName ) )
+								if( searchEngine.TargetWeb.CurrentQueryCondition.Parameters[paramName].SelectedOption != null )
+									row[field.Name]				=	searchEngine.TargetWeb.CurrentQueryCondition.Parameters[paramName].SelectedOption.Text;
 								else
-									row[field.Name]				=	searchEngine.TargetWeb.CurrentQueryCondition.Paramters[paramName].Value;
+									row[field.Name]				=	searchEngine.TargetWeb.CurrentQueryCondition.Parameters[paramName].Value;
 						}
 						else
 							row[field.Name]				=	row[field.Equal];
@@ -809,9 +807,8 @@ namespace Talrevan.SearchEngine.Core
 						// 当前结果全部压入下个Tag的源字符串中
 						subContent		=	destString;
 					}
-					catch( System.Exception ex )
+					catch( System.Exception )
 					{
-						string  m		=	ex.Message;
 					}
 				}
 
@@ -874,9 +871,8 @@ namespace Talrevan.SearchEngine.Core
 						content	=	content.Substring( subPos );
 
 				}
-				catch( System.Exception ex )
+				catch( System.Exception )
 				{
-					string  m		=	ex.Message;
 				}
 			}
 		}

@@ -116,9 +116,9 @@ namespace Talrevan.SearchEngine.Core
 							string	targetUrlFrom	=	match.Value;
 							// The groups of each link match fill <%=0%>..<%=n-1%> in every LinkUrl
 							// of that link.
-							string[]	paramters	=	new string[match.Groups.Count - 1];
+							string[]	parameters	=	new string[match.Groups.Count - 1];
 							for( int j = 1; j < match.Groups.Count; j ++ )
-								paramters[j-1]	=	match.Groups[j].Value;
+								parameters[j-1]	=	match.Groups[j].Value;
 
 							// 构造Url对象
 							TargetUrlGroup  urlGroup;
@@ -134,14 +134,14 @@ namespace Talrevan.SearchEngine.Core
 
 								url.FormName			=	targetUrl.FormName;
 								url.FormIndex			=	targetUrl.FormIndex;		// Form Index
-								for( int j = 0; j < paramters.Length; j ++ )
+								for( int j = 0; j < parameters.Length; j ++ )
 								{
-									url.Path		=	url.Path.Replace( "<%=" + j.ToString() + "%>", HttpUtility.UrlEncode( paramters[j], System.Text.Encoding.Default ) );
-									url.PostData	=	url.PostData.Replace( "<%=" + j.ToString() + "%>", HttpUtility.UrlEncode( paramters[j], System.Text.Encoding.Default ) );
+									url.Path		=	url.Path.Replace( "<%=" + j.ToString() + "%>", HttpUtility.UrlEncode( parameters[j], System.Text.Encoding.Default ) );
+									url.PostData	=	url.PostData.Replace( "<%=" + j.ToString() + "%>", HttpUtility.UrlEncode( parameters[j], System.Text.Encoding.Default ) );
 								}
 
 								// 处理查询参数
-								foreach( Parameter parameter in searchEngine.TargetWeb.CurrentQueryCondition.Paramters )
+								foreach( Parameter parameter in searchEngine.TargetWeb.CurrentQueryCondition.Parameters )
 									if( parameter.Encoding.Length == 0 )
 										if( parameter.SelectedOption != null )
 											url.Path	=	url.Path.Replace( "<%=" + parameter.Name + "%>", parameter.SelectedOption.Value );

@@ -153,8 +153,8 @@ namespace Talrevan.SearchEngine.Core
 					// here and is swallowed into a null image.
 					WebProxy proxy = new WebProxy(UserSettings.Instance.ProxyServer, int.Parse(UserSettings.Instance.ProxyServerPort));
 					proxy.BypassProxyOnLocal = true;
-					proxy.Credentials = (ICredentials)(new NetworkCredential(UserSettings.Instance.ProxyUserName, UserSettings.Instance.ProxyPassword));
-					httpWebRequest.Proxy = (System.Net.IWebProxy)proxy;
+					proxy.Credentials = new NetworkCredential(UserSettings.Instance.ProxyUserName, UserSettings.Instance.ProxyPassword);
+					httpWebRequest.Proxy = proxy;
 				}
 			
 				httpWebRequest.CookieContainer = cookieContainer;
@@ -174,9 +174,8 @@ namespace Talrevan.SearchEngine.Core
 			{
 				return null;
 			}
-			catch(Exception e)
+			catch(Exception)
 			{
-				string s = e.Message;
 				return null;
 			}
 		}
@@ -209,8 +208,8 @@ namespace Talrevan.SearchEngine.Core
 				{
 					WebProxy proxy = new WebProxy(UserSettings.Instance.ProxyServer, int.Parse(UserSettings.Instance.ProxyServerPort));
 					proxy.BypassProxyOnLocal = true;
-					proxy.Credentials = (ICredentials)(new NetworkCredential(UserSettings.Instance.ProxyUserName, UserSettings.Instance.ProxyPassword));
-					httpWebRequest.Proxy = (System.Net.IWebProxy)proxy;
+					proxy.Credentials = new NetworkCredential(UserSettings.Instance.ProxyUserName, UserSettings.Instance.ProxyPassword);
+					httpWebRequest.Proxy = proxy;
 				}
 
 				httpWebRequest.AllowAutoRedirect = true;
@@ -279,8 +278,8 @@ namespace Talrevan.SearchEngine.Core
 				{
 					WebProxy proxy = new WebProxy(UserSettings.Instance.ProxyServer, int.Parse(UserSettings.Instance.ProxyServerPort));
 					proxy.BypassProxyOnLocal = true;
-					proxy.Credentials = (ICredentials)(new NetworkCredential(UserSettings.Instance.ProxyUserName, UserSettings.Instance.ProxyPassword));
-					httpWebRequest.Proxy = (System.Net.IWebProxy)proxy;
+					proxy.Credentials = new NetworkCredential(UserSettings.Instance.ProxyUserName, UserSettings.Instance.ProxyPassword);
+					httpWebRequest.Proxy = proxy;
 				}
 
 				httpWebRequest.CookieContainer = cookieContainer;

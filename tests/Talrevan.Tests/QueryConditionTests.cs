@@ -36,7 +36,7 @@ namespace Talrevan.Tests
 			Assert.Null(condition.Next());
 
 			condition.Reset();
-			condition.Paramters["prov"].SetFixed("江苏", "js");
+			condition.Parameters["prov"].SetFixed("江苏", "js");
 			Assert.Equal("kw=%B5%E7%D7%D3&prov=js&city=nj&provName=江苏", condition.Next());
 			Assert.Null(condition.Next());
 		}

@@ -33,9 +33,9 @@ namespace Talrevan.Tests
 			AbstractSearchEngine engine = host.SearchEngine;
 			engine.Load(new Guid(id));
 			for (int i = 0; i < fixes.Length; i += 2)
-				foreach (Talrevan.SearchEngine.Core.Components.Option option in engine.TargetWeb.CurrentQueryCondition.Paramters[fixes[i]].Options)
+				foreach (Talrevan.SearchEngine.Core.Components.Option option in engine.TargetWeb.CurrentQueryCondition.Parameters[fixes[i]].Options)
 					if (option.Text == fixes[i + 1])
-						engine.TargetWeb.CurrentQueryCondition.Paramters[fixes[i]].SetFixed(option.Text, option.Value);
+						engine.TargetWeb.CurrentQueryCondition.Parameters[fixes[i]].SetFixed(option.Text, option.Value);
 			return engine;
 		}
 

@@ -32,9 +32,8 @@ namespace Talrevan.Client.ApplicationBase.Commands {
 			{
 				form.Show();
 			}
-			catch (Exception e)
+			catch (Exception)
 			{
-				string msg = e.Message;
 			}
 
 			form.Focus();

@@ -17,7 +17,7 @@ namespace Talrevan.SearchEngine.Core.Components
         protected string action = string.Empty;
         protected HttpMethod method = HttpMethod.GET;
         protected string encoding = "gb2312";
-        protected ParameterCollection paramters = new ParameterCollection();
+        protected ParameterCollection parameters = new ParameterCollection();
         /// <summary>
         /// False until Next gives the first combination after a Reset; true once all are given.
         /// </summary>
@@ -41,7 +41,7 @@ namespace Talrevan.SearchEngine.Core.Components
             {
                 Parameter parameter = new Parameter();
                 parameter.Load(childNode);
-                this.paramters.Add(parameter);
+                this.parameters.Add(parameter);
             }
         }
 
@@ -77,11 +77,11 @@ namespace Talrevan.SearchEngine.Core.Components
             }
         }
 
-        public ParameterCollection Paramters
+        public ParameterCollection Parameters
         {
             get
             {
-                return this.paramters;
+                return this.parameters;
             }
         }
 
@@ -107,15 +107,15 @@ namespace Talrevan.SearchEngine.Core.Components
             if (!this.started)
             {
                 this.started = true;
-                for (int i = 0; i < this.paramters.Count; i++)
+                for (int i = 0; i < this.parameters.Count; i++)
                     Select(i, 0);
             }
             else
             {
-                int i = this.paramters.Count - 1;
+                int i = this.parameters.Count - 1;
                 for (; i >= 0; i--)
                 {
-                    Parameter parameter = this.paramters[i];
+                    Parameter parameter = this.parameters[i];
                     if (IsIterated(parameter) && parameter.SelectedIndex + 1 < parameter.Options.Count)
                         break;
                 }
@@ -124,8 +124,8 @@ namespace Talrevan.SearchEngine.Core.Components
                     this.finished = true;
                     return null;
                 }
-                Select(i, this.paramters[i].SelectedIndex + 1);
-                for (int j = i + 1; j < this.paramters.Count; j++)
+                Select(i, this.parameters[i].SelectedIndex + 1);
+                for (int j = i + 1; j < this.parameters.Count; j++)
                     Select(j, 0);
             }
             return QueryString();
@@ -142,16 +142,16 @@ namespace Talrevan.SearchEngine.Core.Components
         /// </summary>
         protected void Select(int i, int index)
         {
-            Parameter parameter = this.paramters[i];
+            Parameter parameter = this.parameters[i];
             if (parameter.Equal.Length > 0)
             {
-                if (this.paramters.Contains(parameter.Equal))
-                    parameter.SetEqual(this.paramters[parameter.Equal]);
+                if (this.parameters.Contains(parameter.Equal))
+                    parameter.SetEqual(this.parameters[parameter.Equal]);
                 return;
             }
-            if (parameter.Type == "sub" && this.paramters.Contains(parameter.Relation))
+            if (parameter.Type == "sub" && this.parameters.Contains(parameter.Relation))
             {
-                Option main = this.paramters[parameter.Relation].SelectedOption;
+                Option main = this.parameters[parameter.Relation].SelectedOption;
                 parameter.Options.Clear();
                 foreach (Option option in parameter.ConfigureOptions)
                     if (main != null && option.Main == main.Value)
@@ -170,7 +170,7 @@ namespace Talrevan.SearchEngine.Core.Components
         protected string QueryString()
         {
             StringBuilder query = new StringBuilder();
-            foreach (Parameter parameter in this.paramters)
+            foreach (Parameter parameter in this.parameters)
             {
                 if (parameter.Ignore)
                     continue;
