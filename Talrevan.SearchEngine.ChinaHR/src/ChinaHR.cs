@@ -55,24 +55,20 @@ namespace Talrevan.SearchEngine.ChinaHR
         }
         protected override Core.TargetUrlHelper CreateTargetUrlHelperInstance()
         {
-            TargetUrlHelper helper = new TargetUrlHelper();
-            return helper;
+            return new TargetUrlHelper();
         }
         protected override Core.NavigateHelper CreateNavigateHelperInstance()
         {
-            NavigateHelper helper = new NavigateHelper();
-            return helper;
+            return new NavigateHelper();
         }
         protected override Core.TargetPageHelper CreateTargetPageHelperInstance()
         {
-            TargetPageHelper helper = new TargetPageHelper();
-            return helper;
+            return new TargetPageHelper();
         }
 
         protected override Core.QueryHelper CreateQueryHelperInstance()
         {
-            QueryHelper helper = new QueryHelper();
-            return helper;
+            return new QueryHelper();
         }
     }
     /// <summary>
@@ -197,25 +193,25 @@ namespace Talrevan.SearchEngine.ChinaHR
         /// <returns></returns>  
         public static string Ten2Hex(int ten)
         {
-            ulong Temp = (ulong)ten;
-            ulong relt;
-            ulong res;
+            ulong value = (ulong)ten;
+            ulong quotient;
+            ulong remainder;
             string str = "";
             do
             {
                 // Integer division already truncates, so the Floor has no effect; digits are
                 // produced least significant first and prepended, e.g. 65 gives remainder 1, then
                 // 4, so "41".
-                relt = (ulong)Math.Floor((double)(Temp / 16u));
-                res = Temp % 16;
-                str = tenValue2Char(res) + str;
-                Temp = relt;
+                quotient = (ulong)Math.Floor((double)(value / 16u));
+                remainder = value % 16;
+                str = tenValue2Char(remainder) + str;
+                value = quotient;
 
-            } while (Temp >= 16);
+            } while (value >= 16);
             // The leftover quotient is below 16 here, and a zero is skipped so no leading "0" is
             // added.
-            if (Temp != 0)
-                str = tenValue2Char(Temp) + str;
+            if (value != 0)
+                str = tenValue2Char(value) + str;
             return str;
         }
         /// <summary>
