@@ -3,7 +3,6 @@ namespace Talrevan.SearchEngine.Ecteema
 	public class NavigateHelper : Core.NavigateHelper
 	{
 		public NavigateHelper()
-			: base()
 		{
 			this.currentPageIndex = 1;
 		}

@@ -6,7 +6,7 @@ namespace Talrevan.SearchEngine.Ecteema
 	/// </summary>
 	public class SearchEngine : Core.AbstractSearchEngine
 	{
-		public SearchEngine() : base() { }
+		public SearchEngine() { }
 
 		protected override Core.TargetUrlHelper CreateTargetUrlHelperInstance()
 		{

@@ -3,7 +3,6 @@ namespace Talrevan.SearchEngine.Ecteema
 	public class SearchEngineHost : Core.AbstractSearchEngineHost
 	{
 		public SearchEngineHost()
-			: base()
 		{
 		}
 

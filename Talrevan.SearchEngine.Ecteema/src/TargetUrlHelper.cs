@@ -5,12 +5,7 @@ namespace Talrevan.SearchEngine.Ecteema
 	/// </summary>
 	public class TargetUrlHelper : Core.TargetUrlHelper
 	{
-		static TargetUrlHelper()
-		{
-
-		}
-
-		public TargetUrlHelper() : base() { }
+		public TargetUrlHelper() { }
 
 		
 	}
