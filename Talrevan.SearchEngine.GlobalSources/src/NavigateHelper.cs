@@ -27,10 +27,10 @@ namespace Talrevan.SearchEngine.GlobalSources
         /// </summary>
         protected override string PrepareUrl(string query)
         {
-            string targetSite = base.SearchEngine.TargetWeb.CurrentQueryCondition.Action;
+            string targetSite = this.SearchEngine.TargetWeb.CurrentQueryCondition.Action;
 
             //个性:未找到下一页按钮,猜测下一页地址
-            string secondClass = base.SearchEngine.TargetWeb.CurrentQueryCondition.Parameters["SecondClass"].SelectedOption.Value;
+            string secondClass = this.SearchEngine.TargetWeb.CurrentQueryCondition.Parameters["SecondClass"].SelectedOption.Value;
 
             //计算分页
             int iPage = (currentPageIndex - 1) * 20;

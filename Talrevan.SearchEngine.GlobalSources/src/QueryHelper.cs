@@ -18,10 +18,10 @@ namespace Talrevan.SearchEngine.GlobalSources
         protected override string PrepareQueryAction(string queryParameter)
         {
             //在此加入行业分类的条件
-            string url = base.SearchEngine.TargetWeb.CurrentQueryCondition.Action;
+            string url = this.SearchEngine.TargetWeb.CurrentQueryCondition.Action;
 
             // The sub-category option value is a relative path appended to the action address.
-            string secondClass = base.SearchEngine.TargetWeb.CurrentQueryCondition.Parameters["SecondClass"].SelectedOption.Value;
+            string secondClass = this.SearchEngine.TargetWeb.CurrentQueryCondition.Parameters["SecondClass"].SelectedOption.Value;
 
             // The first query has no page offset; later pages get theirs from
             // NavigateHelper.PrepareUrl.

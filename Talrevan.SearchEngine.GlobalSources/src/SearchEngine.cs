@@ -19,7 +19,7 @@ namespace Talrevan.SearchEngine.GlobalSources
         {
             // Each factory returns the directory-specific subclass, so the base engine calls these
             // overrides rather than the core defaults.
-            return new Talrevan.SearchEngine.GlobalSources.QueryHelper();
+            return new QueryHelper();
         }
 
         /// <summary>
@@ -28,7 +28,7 @@ namespace Talrevan.SearchEngine.GlobalSources
         /// <returns>Talrevan.SearchEngine.Core.TargetPageHelper汇总页分析器</returns>
         protected override Talrevan.SearchEngine.Core.TargetPageHelper CreateTargetPageHelperInstance()
         {
-            return new Talrevan.SearchEngine.GlobalSources.TargetPageHelper();
+            return new TargetPageHelper();
         }
 
         /// <summary>
@@ -37,7 +37,7 @@ namespace Talrevan.SearchEngine.GlobalSources
         /// <returns>Talrevan.SearchEngine.Core.NavigateHelper导航</returns>
         protected override Talrevan.SearchEngine.Core.NavigateHelper CreateNavigateHelperInstance()
         {
-            return new Talrevan.SearchEngine.GlobalSources.NavigateHelper();
+            return new NavigateHelper();
         }
     }
 }

@@ -18,7 +18,7 @@ namespace Talrevan.SearchEngine.GlobalSources
         protected override AbstractSearchEngine GetSearchEngineInstance()
         {
             // A new engine instance is created on every call.
-            return new Talrevan.SearchEngine.GlobalSources.SearchEngine();
+            return new SearchEngine();
         }
     }
 }

@@ -54,11 +54,11 @@ namespace Talrevan.SearchEngine.GlobalSources
 
             }
             //主营类别
-            company.Companys[0].IndustryType = base.SearchEngine.TargetWeb.CurrentQueryCondition.Parameters["FirstClass"].SelectedOption.Text;
+            company.Companys[0].IndustryType = this.SearchEngine.TargetWeb.CurrentQueryCondition.Parameters["FirstClass"].SelectedOption.Text;
 
             // Main and sub category come from the selected options' display text, not their
             // values.
-            company.Companys[0].IndustryType1 = base.SearchEngine.TargetWeb.CurrentQueryCondition.Parameters["SecondClass"].SelectedOption.Text;
+            company.Companys[0].IndustryType1 = this.SearchEngine.TargetWeb.CurrentQueryCondition.Parameters["SecondClass"].SelectedOption.Text;
 
         }
 
