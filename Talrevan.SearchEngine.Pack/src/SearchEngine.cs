@@ -11,8 +11,14 @@ namespace Talrevan.SearchEngine.Pack
         {
         }
 
-        protected override Talrevan.SearchEngine.Core.TargetUrlHelper CreateTargetUrlHelperInstance() => new TargetUrlHelper();
+        protected override Talrevan.SearchEngine.Core.TargetUrlHelper CreateTargetUrlHelperInstance()
+        {
+            return new TargetUrlHelper();
+        }
 
-        protected override Talrevan.SearchEngine.Core.TargetPageHelper CreateTargetPageHelperInstance() => new TargetPageHelper();
+        protected override Talrevan.SearchEngine.Core.TargetPageHelper CreateTargetPageHelperInstance()
+        {
+            return new TargetPageHelper();
+        }
     }
 }

@@ -11,6 +11,9 @@ namespace Talrevan.SearchEngine.Pack
         {
         }
 
-        protected override AbstractSearchEngine GetSearchEngineInstance() => new SearchEngine();
+        protected override AbstractSearchEngine GetSearchEngineInstance()
+        {
+            return new SearchEngine();
+        }
     }
 }

@@ -24,8 +24,8 @@ namespace Talrevan.SearchEngine.Pack
         {
             string content = base.PrepareContent(ref url);
 
-            string keyWord2 = "bgcolor='#CCCCCC'>商业机会</td>";
-            if (content.IndexOf(keyWord2) != -1)
+            string keyWord = "bgcolor='#CCCCCC'>商业机会</td>";
+            if (content.IndexOf(keyWord) != -1)
             {
                 // Switched before the lookup below so the encoding comes from the common page
                 // definition.

@@ -5,10 +5,6 @@ namespace Talrevan.SearchEngine.Pack
     /// </summary>
     public class TargetUrlHelper : Talrevan.SearchEngine.Core.TargetUrlHelper
     {
-        static TargetUrlHelper()
-        {
-        }
-
         public TargetUrlHelper()
         {
         }
