@@ -114,11 +114,10 @@ namespace Talrevan.SearchEngine.Core
 							action = action.Replace("<%=" + parameter.Name + "%>",HttpUtility.UrlEncode(parameter.Value,Encoding.GetEncoding(parameter.Encoding)));
 					}
 				}
-				catch (Exception exc)
+				catch (Exception)
 				{
 					// A bad encoding name skips only that parameter and leaves its placeholder in
 					// the action.
-					string desc = exc.Message ;
 				}
 			}
 			// For GET the query goes into the URL; for other methods it is passed only as the

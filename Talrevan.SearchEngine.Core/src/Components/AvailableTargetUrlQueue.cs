@@ -26,12 +26,12 @@ namespace Talrevan.SearchEngine.Core.Components
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                this.added = (EventHandler) Delegate.Combine(this.added, value);
+                this.added += value;
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                this.added = (EventHandler) Delegate.Remove(this.added, value);
+                this.added -= value;
             }
         }
         
@@ -72,12 +72,12 @@ namespace Talrevan.SearchEngine.Core.Components
         {
             if (url != null)
             {
-                bool flag = false;
+                bool checkUrl = false;
                 try
                 {
                     // A missing or unparsable CheckUrl setting throws here. The exception is
                     // swallowed and filtering stays off.
-                    flag = bool.Parse(ConfigurationSettings.AppSettings["CheckUrl"]);
+                    checkUrl = bool.Parse(ConfigurationSettings.AppSettings["CheckUrl"]);
                 }
                 catch
                 {
@@ -85,7 +85,7 @@ namespace Talrevan.SearchEngine.Core.Components
                 // Only GET groups are filtered, and such a group is queued only when
                 // Company.CheckUrl returns false for its first path. Filtering needs at least one
                 // TargetUrl.
-                if (flag && (url.TargetUrls[0].Method == HttpMethod.GET))
+                if (checkUrl && (url.TargetUrls[0].Method == HttpMethod.GET))
                 {
                     if (!Company.CheckUrl(url.TargetUrls[0].Path))
                     {

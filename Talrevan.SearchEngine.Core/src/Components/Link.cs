@@ -25,38 +25,38 @@ namespace Talrevan.SearchEngine.Core.Components
         {
             // pageId and the first expression descendant are required. A missing one throws.
             this.pageId = node.Attributes["pageId"].InnerText;
-            XmlNode node2 = ((XmlElement) node).GetElementsByTagName("expression")[0];
-            this.expression = node2.InnerText;
+            XmlNode expressionNode = ((XmlElement) node).GetElementsByTagName("expression")[0];
+            this.expression = expressionNode.InnerText;
             // Only the link's own urls; those of a nested link belong to that link.
-            XmlNodeList elementsByTagName = node.SelectNodes("urls");
+            XmlNodeList urlsNodes = node.SelectNodes("urls");
             // Without urls elements, one LinkUrl is built from the first url descendant. That url
             // element is required, because reading its InnerText is not guarded.
-            if (elementsByTagName.Count == 0)
+            if (urlsNodes.Count == 0)
             {
                 LinkUrl item = new LinkUrl();
-                XmlNode node3 = ((XmlElement) node).GetElementsByTagName("url")[0];
+                XmlNode urlNode = ((XmlElement) node).GetElementsByTagName("url")[0];
                 try
                 {
-                    item.FormName = node3.Attributes["formName"].Value;
+                    item.FormName = urlNode.Attributes["formName"].Value;
                 }
                 catch
                 {
                 }
                 try
                 {
-                    item.FormIndex = node3.Attributes["formIndex"].Value;
+                    item.FormIndex = urlNode.Attributes["formIndex"].Value;
                 }
                 catch
                 {
                 }
-                item.Path = node3.InnerText;
+                item.Path = urlNode.InnerText;
                 try
                 {
-                    XmlNode node4 = ((XmlElement) node).GetElementsByTagName("postData")[0];
+                    XmlNode postDataNode = ((XmlElement) node).GetElementsByTagName("postData")[0];
                     // Each LinkUrl keeps its own post data and method, while the Link keeps those
                     // of the last url parsed successfully. A missing or invalid method leaves that
                     // LinkUrl at GET.
-                    this.postData = node4.InnerText;
+                    this.postData = postDataNode.InnerText;
                     item.PostData = this.postData;
                 }
                 catch
@@ -64,8 +64,8 @@ namespace Talrevan.SearchEngine.Core.Components
                 }
                 try
                 {
-                    XmlNode node5 = ((XmlElement) node).GetElementsByTagName("method")[0];
-                    this.method = (HttpMethod) Enum.Parse(typeof(HttpMethod), node5.InnerText, true);
+                    XmlNode methodNode = ((XmlElement) node).GetElementsByTagName("method")[0];
+                    this.method = (HttpMethod) Enum.Parse(typeof(HttpMethod), methodNode.InnerText, true);
                     item.Method = this.method;
                 }
                 catch
@@ -76,60 +76,60 @@ namespace Talrevan.SearchEngine.Core.Components
             }
             // Each urls element yields one LinkUrl from its first url descendant, so each needs a
             // url element.
-            foreach (XmlNode node6 in elementsByTagName)
+            foreach (XmlNode urlsNode in urlsNodes)
             {
-                LinkUrl url2 = new LinkUrl();
-                XmlNode node7 = ((XmlElement) node6).GetElementsByTagName("url")[0];
+                LinkUrl linkUrl = new LinkUrl();
+                XmlNode urlNode = ((XmlElement) urlsNode).GetElementsByTagName("url")[0];
                 try
                 {
-                    url2.FormName = node7.Attributes["formName"].Value;
+                    linkUrl.FormName = urlNode.Attributes["formName"].Value;
                 }
                 catch
                 {
                 }
                 try
                 {
-                    url2.FormIndex = node7.Attributes["formIndex"].Value;
+                    linkUrl.FormIndex = urlNode.Attributes["formIndex"].Value;
                 }
                 catch
                 {
                 }
-                url2.Path = node7.InnerText;
+                linkUrl.Path = urlNode.InnerText;
                 try
                 {
-                    XmlNode node8 = node6.SelectSingleNode("postData");
-                    this.postData = node8.InnerText;
-                    url2.PostData = this.postData;
-                }
-                catch
-                {
-                }
-                try
-                {
-                    XmlNode node9 = node6.SelectSingleNode("method");
-                    this.method = (HttpMethod) Enum.Parse(typeof(HttpMethod), node9.InnerText, true);
-                    url2.Method = this.method;
+                    XmlNode postDataNode = urlsNode.SelectSingleNode("postData");
+                    this.postData = postDataNode.InnerText;
+                    linkUrl.PostData = this.postData;
                 }
                 catch
                 {
                 }
                 try
                 {
-                    XmlNode node10 = ((XmlElement) node6).GetElementsByTagName("link")[0];
+                    XmlNode methodNode = urlsNode.SelectSingleNode("method");
+                    this.method = (HttpMethod) Enum.Parse(typeof(HttpMethod), methodNode.InnerText, true);
+                    linkUrl.Method = this.method;
+                }
+                catch
+                {
+                }
+                try
+                {
+                    XmlNode linkNode = ((XmlElement) urlsNode).GetElementsByTagName("link")[0];
                     // The XmlNodeList indexer returns null when out of range, so no link element
                     // means no sub link. The search covers all descendants, and the first in
                     // document order wins.
-                    if (node10 != null)
+                    if (linkNode != null)
                     {
                         Link link = new Link();
-                        link.Load(node10);
-                        url2.SubLink = link;
+                        link.Load(linkNode);
+                        linkUrl.SubLink = link;
                     }
                 }
                 catch
                 {
                 }
-                this.linkUrls.Add(url2);
+                this.linkUrls.Add(linkUrl);
             }
         }
 
